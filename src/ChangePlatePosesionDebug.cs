@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class ChangePlatePosesionDebug : MenuButton {
+	private LicensePlateEntity randomPlate;
+	
+	void Start()
+	{
+		// Exists only in debug mode. A touch flips possession of one random plate.
+		if (!DebugManager.instance.debug_mode) 
+			Destroy (gameObject);
+	}
+	
+	public override void OnTouch ()
+	{
+		// The plate list must be non-empty.
+		LicensePlateEntity prl= LicensePlatesManager.ListOfLicensePlates[ Random.Range(0,LicensePlatesManager.ListOfLicensePlates.Count)];
+		
+		prl.SetPossesion(!prl.acces);
+	}
+
+	void Update () {
+	
+	}
+}
