@@ -6,6 +6,8 @@ public class LicensePlate : MonoBehaviour
 	
 	private void OnChangePlate(LicensePlateEntity obj)
 	{
+		foreach (GameObject plate in licensePlates)
+			if (obj != null) obj.ChangeTexture(plate);
 	}
 
 	public static void ChangePlate(LicensePlateEntity obj)

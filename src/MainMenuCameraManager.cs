@@ -124,7 +124,6 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
 
     public void Set_Current_MenuCamera_Id(int _index)
     {
-        current_MenuCamera_id = _index;
         CurrentMenuCamera.FastShowAndHide(false);
         current_MenuCamera_id = _index;
         CurrentMenuCamera.FastShowAndHide(true);

@@ -26,7 +26,7 @@ public class MainMenuControler : MonoBehaviour
 	public static bool promotion = false;
 	
 	
-	public void ChangeMenuCamera(int _cameraIndex, bool back)
+	public void ChangeMenuCamera(int _cameraIndex, bool back = false)
 	{
 		
 		// SWRVE uiEvents

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Shop
 {
-	public class ShopDictionaries
+	public partial class ShopDictionaries
 	{
 		/// <summary>
 		/// Starts empty and is filled only by the static constructor. All purchase lookups should
@@ -47,6 +47,7 @@ namespace Shop
 		/// </summary>
 		static ShopDictionaries()
 		{
+			ExtensionMethods.DictionaryExtensions.AddRange<string, ShopEntry>(shopDictionary_ForCurrentVersion, shopDictionary_Default_Tier3);
 			// we're including old versions payouts to shopDictionary_ForCurrentVersion (to assure backward compatibility)
 			ExtensionMethods.DictionaryExtensions.AddRange<string, ShopEntry>(shopDictionary_ForCurrentVersion, onPurchaseAllVersions);
 			ExtensionMethods.DictionaryExtensions.AddRange<string, ShopEntry>(shopDictionary_ForCurrentVersion, onPurchaseV1);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Shop;
 
 namespace Shop {
-public static class ShopDictionaries {
+public static partial class ShopDictionaries {
 	
 	/* Upper string is product name */
 
@@ -722,11 +722,5 @@ public static class ShopDictionaries {
 	#endregion
 	
 	
-	public static Dictionary <string, ShopEntry> shopDictionary_ForCurrentVersion 
-	{
-		get {
-			return shopDictionary_Default_Tier3;
-		}
-	}
 }
 }

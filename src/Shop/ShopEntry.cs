@@ -26,6 +26,7 @@ namespace Shop {
 				if(reward == "gold") gold += rewards[reward];
 				if(reward == "mystery") mystery += rewards[reward];
 				if(reward == "health") health += rewards[reward];
+				if(reward == "keys") health += rewards[reward];
 				if(reward == "double coin") doublecoin += rewards[reward];
 			
 			}

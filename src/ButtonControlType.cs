@@ -1,0 +1,8 @@
+public enum ButtonControlType
+{
+    LEFT,
+    RIGHT,
+    BOOST,
+    HP,
+    KILL_ON_DEBUG
+}

@@ -1,0 +1,13 @@
+public enum GenerationMode
+{
+    NormalTrucks,
+    DroppingTrucks,
+    Crates,
+    Plane,
+    Chopper,
+    Pursuit,
+    ThiefTruck,
+    GoldRun,
+    PolicePatrol,
+    Nothing
+}

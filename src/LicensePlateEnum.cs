@@ -1,0 +1,7 @@
+public enum LicensePlateEnum
+{
+    STANDARD,
+    SPORT,
+    MUSCLE,
+    SUPER
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Tells Swrve of the currency the game gives away while DebugManager.SWRVE_ON is set.
+/// Kept across scenes; later copies remove themselves.
+/// </summary>
+public class SWRVE_Currencies : SingletonBehaviour<SWRVE_Currencies>
+{
+    public int mysteryBoxGold = 100000;
+
+    void Awake()
+    {
+        if (instance != this)
+        {
+            DestroyImmediate(gameObject);
+            return;
+        }
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void MysteryBox()
+    {
+        if (DebugManager.SWRVE_ON)
+        {
+            SwrveComponent.Instance.SDK.CurrencyGiven("gold", mysteryBoxGold);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stands in for the Unity engine: how a force applies to a rigidbody.
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force = 0,
+        Impulse = 1,
+        VelocityChange = 2,
+        Acceleration = 5
+    }
+}
