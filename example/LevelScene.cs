@@ -101,10 +101,10 @@ public static class LevelScene
         GameObject truck = Make.Prefab(name);
         truck.AddComponent<Rigidbody>().isKinematic = kinematic;
         truck.AddComponent<MeshRenderer>();
-        Make.Box(Make.Obj("Rear", truck, 0f, 0f, -4.75f), 2.2f, 3f, 0.5f, "tyl");
+        Make.Box(Make.Obj("Rear", truck, 0f, 0f, -4.75f), 1.9f, 3f, 0.5f, "tyl");
         Make.Box(Make.Obj("Left", truck, -1.05f, 0f, 0f), 0.2f, 3f, 9f, "bok");
         Make.Box(Make.Obj("Right", truck, 1.05f, 0f, 0f), 0.2f, 3f, 9f, "bok");
-        Make.Box(Make.Obj("Front", truck, 0f, 0f, 4.75f), 2.2f, 3f, 0.5f, "przod");
+        Make.Box(Make.Obj("Front", truck, 0f, 0f, 4.75f), 1.9f, 3f, 0.5f, "przod");
         return truck;
     }
 

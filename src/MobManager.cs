@@ -27,6 +27,7 @@ public class MobManager : SingletonBehaviour<MobManager>
     public float spawnDistance = 80f;
     public float removeDistance = 20f;
     public float spawnInterval = 1.5f;
+    public float mobSpacing = 12f;
     public float mobSpeed = 5f;
     public float bossDistance = 40f;
     public float bossRunTime = 15f;
@@ -172,10 +173,15 @@ public class MobManager : SingletonBehaviour<MobManager>
         _spawnTimer -= Time.deltaTime;
         if (_spawnTimer > 0f || prefabs == null || prefabs.Length == 0)
             return;
+
+        // One mob a row, so there is always a free lane to pass it.
+        float z = playerZ + spawnDistance;
+        if (_mobs.Exists(m => m.obj != null && Mathf.Abs(m.obj.transform.position.z - z) < mobSpacing))
+            return;
         _spawnTimer = spawnInterval;
 
         GameObject prefab = prefabs[Random.Range(0, prefabs.Length)];
-        Add(prefab, CarMovement.TrackToX(Random.Range(0, 4)), playerZ + spawnDistance);
+        Add(prefab, CarMovement.TrackToX(Random.Range(0, 4)), z);
     }
 
     /// <summary>
