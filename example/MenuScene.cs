@@ -20,9 +20,6 @@ public static class MenuScene
 
         LicensePlatesManager plates = Make.Add<LicensePlatesManager>("LicensePlatesManager");
         plates.plates = new[] { Plate("STD-001", LicensePlateEnum.STANDARD), Plate("SPT-002", LicensePlateEnum.SPORT), Plate("MSC-003", LicensePlateEnum.MUSCLE), Plate("SUP-004", LicensePlateEnum.SUPER) };
-        plates.newPlatesWindow = Make.Hidden("NewPlates");
-        plates.newPlatesWindow.AddComponent<MeshRenderer>();
-        plates.newPlatesWindow.AddComponent<NewLicensePlatesArray>();
         menu.specialOfferNotify = Make.Hidden("SpecialOffer");
 
         GameObject view = Make.Obj("Menu Camera", null, 0f, 2f, -10f);
@@ -38,7 +35,9 @@ public static class MenuScene
         menu.MysteryBoxCamera = Cam("MysteryBox", "ui.mystery_box", cameras);
         menu.BoosterPacksCamera = Cam("BoosterPacks", "ui.booster_packs", cameras);
         Home(menu.MainMenu.gameObject);
-        Notifications(menu.CameraNotification.gameObject);
+        plates.newPlatesWindow = Make.Hidden("NewPlates", Notifications(menu.CameraNotification.gameObject));
+        plates.newPlatesWindow.AddComponent<MeshRenderer>();
+        plates.newPlatesWindow.AddComponent<NewLicensePlatesArray>();
         Stores(menu.Stores.gameObject);
         Make.Products(menu.MysteryBoxCamera.gameObject, "MysteryBox");
         Make.Products(menu.BoosterPacksCamera.gameObject, "BoosterPacks");
@@ -123,17 +122,22 @@ public static class MenuScene
         return new[] { Make.Art(name + "0", car).gameObject, Make.Art(name + "1", car).gameObject };
     }
 
-    static void Notifications(GameObject cam)
+    /// <summary>
+    /// The notification windows, in one holder so that showing the menu shows only the one queued
+    /// first; returns the score summary, where new plates are shown.
+    /// </summary>
+    static GameObject Notifications(GameObject menu)
     {
+        GameObject windows = Make.Obj("Windows", menu);
         Notification notes = Make.Add<Notification>("Notification");
-        notes.Records = Note("Records", cam, "NEW RECORD!");
+        notes.Records = Note("Records", windows, "NEW RECORD!");
         notes.Records.transform.GetChild(0).gameObject.AddComponent<Pulse>();
         Make.Obj("Star", notes.Records, -2f, 1f).AddComponent<BlikStar>();
         Make.Obj("StarY", notes.Records, 2f, 1f).AddComponent<BlinkStarY>();
-        notes.CashRewardForFacebook = Note("CashRewardForFacebook", cam, "Like us for cash");
-        notes.MoreGames = Note("MoreGames", cam, "More games");
+        notes.CashRewardForFacebook = Note("CashRewardForFacebook", windows, "Like us for cash");
+        notes.MoreGames = Note("MoreGames", windows, "More games");
 
-        notes.CashRewardForVideo = Make.Obj("CashRewardForVideo", cam);
+        notes.CashRewardForVideo = Make.Hidden("CashRewardForVideo", windows);
         Make.Text("Title", notes.CashRewardForVideo, "Watch a video for cash");
         WatchVideo watch = Make.Button<WatchVideo>("WATCH VIDEO", notes.CashRewardForVideo);
         watch.type = WatchVideoButton.CASH;
@@ -142,26 +146,27 @@ public static class MenuScene
         panel.toshow = watch;
         panel.succes = Make.Add<NextNotificationButton>("Watched", notes.CashRewardForVideo);
         panel.onFaiulure = Note("VideoFailed", notes.CashRewardForVideo, "No video now");
-        panel.onFaiulure.SetActive(false);
 
-        notes.ScoreSummaryScreen = Note("ScoreSummaryScreen", cam, "Score");
+        notes.ScoreSummaryScreen = Note("ScoreSummaryScreen", windows, "Score");
         NotificationScore score = notes.ScoreSummaryScreen.AddComponent<NotificationScore>();
         score.cash = Make.Text("Cash", notes.ScoreSummaryScreen, "");
         score.freeCash = Make.Text("FreeCash", notes.ScoreSummaryScreen, "");
         score.Record_screen = Make.Obj("RecordScreen", notes.ScoreSummaryScreen);
         score.Share_screen = Make.Obj("ShareScreen", notes.ScoreSummaryScreen);
 
-        notes.HpReward = RewardNote("HpReward", cam, "Health packs for you", true);
-        notes.CashReward = RewardNote("CashReward", cam, "Cash for you", false);
-        notes.DailyBonus = RewardNote("DailyBonus", cam, "Daily bonus", false);
+        notes.HpReward = RewardNote("HpReward", windows, "Health packs for you", true);
+        notes.CashReward = RewardNote("CashReward", windows, "Cash for you", false);
+        notes.DailyBonus = RewardNote("DailyBonus", windows, "Daily bonus", false);
+        return notes.ScoreSummaryScreen;
     }
 
     /// <summary>
-    /// A notification window with its title and the NEXT button that goes on to the next one.
+    /// A notification window, hidden until shown, with its title and the NEXT button that goes on
+    /// to the next one.
     /// </summary>
     static GameObject Note(string name, GameObject cam, string title)
     {
-        GameObject note = Make.Obj(name, cam);
+        GameObject note = Make.Hidden(name, cam);
         Make.Text("Title", note, title);
         Make.Button<NextNotificationButton>("NEXT", note);
         return note;

@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -56,6 +57,9 @@ public static class GameSettings
     /// </summary>
     public static void Load()
     {
+        // Keys reads the health-pack count from the same key when it is first used: have that
+        // happen now, so that it never puts back a count changed since and not yet saved.
+        RuntimeHelpers.RunClassConstructor(typeof(Keys).TypeHandle);
         swipe = PlayerPrefs.GetInt("swipe", 0);
         health = PlayerPrefs.GetInt(HealthKey, 4);
         totalGames = PlayerPrefs.GetInt("totalGames", 0);

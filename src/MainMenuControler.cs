@@ -172,6 +172,7 @@ public class MainMenuControler : MonoBehaviour
 	
 	void Start()	
 	{
+		StartCoroutine(GSMWait());
 		checkAchievements();
 
 		if (GameSettings.summary)

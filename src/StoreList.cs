@@ -7,7 +7,7 @@ public class StoreList : MonoBehaviour
 {
     public GameObject[] entries;
 
-    public int visibleCount = 3;
+    public int visibleCount = 2;
 
     public Vector3 step = new Vector3(0, -1, 0);
 

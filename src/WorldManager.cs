@@ -46,6 +46,13 @@ public class WorldManager : SingletonBehaviour<WorldManager>
         while (_nextZ < playerZ + viewDistance)
             PlaceNext();
 
+        // A node left empty while its chest pool was used up takes a chest once one is free.
+        foreach (GameObject part in _parts)
+        {
+            if (part.transform.position.z > playerZ)
+                part.GetComponent<PartParametrs>().SetUp();
+        }
+
         // A part goes once the player is a whole part length past its end.
         while (_parts.Count > 0 && _parts.Peek().transform.position.z + 2f * partLength < playerZ)
             Destroy(_parts.Dequeue());

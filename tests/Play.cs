@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,15 @@ using Xunit;
 /// </summary>
 public static class Play
 {
+    static Play()
+    {
+        // The game's statics load once a process, as at a start of the program: on a file of their own.
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
+        Host.Reset();
+        RuntimeHelpers.RunClassConstructor(typeof(GameSettings).TypeHandle);
+        RuntimeHelpers.RunClassConstructor(typeof(Achievements).TypeHandle);
+    }
+
     public static void Fresh()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());

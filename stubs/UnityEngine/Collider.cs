@@ -24,10 +24,19 @@ namespace UnityEngine
             }
         }
 
+        // The world points that bound this collider; a bare collider is its position.
+        internal virtual Vector3[] Corners() { return new[] { transform.position }; }
+
         // The world box this collider fills, axis-aligned.
-        internal virtual void Bounds(out Vector3 min, out Vector3 max)
+        internal void Bounds(out Vector3 min, out Vector3 max)
         {
-            min = max = transform.position;
+            Vector3[] corners = Corners();
+            min = max = corners[0];
+            foreach (Vector3 p in corners)
+            {
+                min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
+                max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
+            }
         }
     }
 }

@@ -37,7 +37,7 @@ namespace UnityEngine
                 colliders[i].Bounds(out min[i], out max[i]);
             }
             HashSet<long> now = new HashSet<long>();
-            List<KeyValuePair<int[], Vector3[]>> events = new List<KeyValuePair<int[], Vector3[]>>();
+            List<KeyValuePair<int[], Vector3[]>> events = new List<KeyValuePair<int[], Vector3[]>>(), solid = new List<KeyValuePair<int[], Vector3[]>>();
             for (int i = 0; i < n; i++)
                 for (int j = i + 1; j < n; j++)
                 {
@@ -50,10 +50,25 @@ namespace UnityEngine
                     Vector3[] contact = Contact(min[i], max[i], min[j], max[j], was ? Skin : 0f);
                     if (contact == null) continue;
                     now.Add(key);
-                    if (!trigger) Resolve(bodies[i], bodies[j], contact);
+                    if (!trigger) foreach (Vector3 p in Points(a, b, contact)) solid.Add(new KeyValuePair<int[], Vector3[]>(new[] { i, j }, new[] { p, contact[1] }));
                     if (!was || trigger) events.Add(new KeyValuePair<int[], Vector3[]>(new[] { i, j, was ? 0 : 1 }, contact));
                 }
             touching = now;
+            // As the solver does without bounce: passes of impulses at the contact points until moving
+            // bodies no longer close there, then each pushed out of what it still overlaps, shared by mass.
+            for (int pass = 0; pass < 4; pass++)
+                foreach (KeyValuePair<int[], Vector3[]> s in solid) Impulse(bodies[s.Key[0]], bodies[s.Key[1]], s.Value[0], s.Value[1]);
+            foreach (KeyValuePair<int[], Vector3[]> s in solid)
+            {
+                colliders[s.Key[0]].Bounds(out min[0], out max[0]);
+                colliders[s.Key[1]].Bounds(out min[1], out max[1]);
+                Vector3[] c = Contact(min[0], max[0], min[1], max[1], 0f);
+                Rigidbody a = bodies[s.Key[0]], b = bodies[s.Key[1]];
+                float ia = Moving(a) ? 1f / a.mass : 0f, ib = Moving(b) ? 1f / b.mass : 0f;
+                if (c == null) continue;
+                if (ia > 0f) a.transform.position += c[1] * (c[2].x * ia / (ia + ib));
+                if (ib > 0f) b.transform.position -= c[1] * (c[2].x * ib / (ia + ib));
+            }
             foreach (KeyValuePair<int[], Vector3[]> e in events)
             {
                 int i = e.Key[0], j = e.Key[1];
@@ -83,25 +98,38 @@ namespace UnityEngine
             if (depth.x <= -margin || depth.y <= -margin || depth.z <= -margin || (margin == 0f && Mathf.Min(depth.x, depth.y, depth.z) <= 0f)) return null;
             Vector3 normal = depth.x <= depth.y && depth.x <= depth.z ? new Vector3(d.x < 0 ? -1 : 1, 0, 0)
                 : depth.y <= depth.z ? new Vector3(0, d.y < 0 ? -1 : 1, 0) : new Vector3(0, 0, d.z < 0 ? -1 : 1);
-            return new[] { (lo + hi) * 0.5f, normal, new Vector3(Mathf.Min(depth.x, depth.y, depth.z), 0, 0) };
+            return new[] { (lo + hi) * 0.5f, normal, new Vector3(Mathf.Min(depth.x, depth.y, depth.z), 0, 0), lo, hi };
         }
 
-        // As the solver does without bounce: moving bodies are pushed apart (shared by mass) along the
-        // normal and lose their speed toward each other.
-        private static void Resolve(Rigidbody a, Rigidbody b, Vector3[] contact)
+        // Where two boxes touch: the corners of either lying in the overlap, else its middle.
+        private static List<Vector3> Points(Collider a, Collider b, Vector3[] contact)
         {
-            Vector3 n = contact[1];
-            float depth = contact[2].x, ma = Moving(a) ? a.mass : 0f, mb = Moving(b) ? b.mass : 0f;
-            float wa = mb == 0f ? 1f : ma == 0f ? 0f : mb / (ma + mb), wb = 1f - wa;
-            float closing = Vector3.Dot((ma > 0f ? a.velocity : Vector3.zero) - (mb > 0f ? b.velocity : Vector3.zero), n);
-            if (depth > 0f)
-            {
-                if (wa > 0f) a.transform.position += n * (depth * wa);
-                if (wb > 0f) b.transform.position -= n * (depth * wb);
-            }
-            if (closing >= 0f) return;
-            if (wa > 0f) a.velocity -= n * (closing * wa);
-            if (wb > 0f) b.velocity += n * (closing * wb);
+            List<Vector3> points = new List<Vector3>();
+            foreach (Vector3[] corners in new[] { a.Corners(), b.Corners() })
+                foreach (Vector3 p in corners)
+                {
+                    Vector3 lo = p - contact[3], hi = contact[4] - p;
+                    if (Mathf.Min(lo.x, lo.y, lo.z, hi.x, hi.y, hi.z) >= -Skin) points.Add(p);
+                }
+            if (points.Count == 0) points.Add(contact[0]);
+            return points;
+        }
+
+        private static void Impulse(Rigidbody a, Rigidbody b, Vector3 p, Vector3 n)
+        {
+            float closing = Vector3.Dot((Moving(a) ? a.PointVelocity(p) : Vector3.zero) - (Moving(b) ? b.PointVelocity(p) : Vector3.zero), n);
+            float j = -closing / (Give(a, p, n) + Give(b, p, n));
+            if (j <= 0f) return;
+            if (Moving(a)) a.Push(n * j, p);
+            if (Moving(b)) b.Push(n * -j, p);
+        }
+
+        // How readily a body gives way along n to an impulse at p: its inverse mass and the turn it takes.
+        private static float Give(Rigidbody r, Vector3 p, Vector3 n)
+        {
+            if (!Moving(r)) return 0f;
+            Vector3 arm = p - r.worldCenterOfMass;
+            return 1f / r.mass + Vector3.Dot(Vector3.Cross(r.Turn(Vector3.Cross(arm, n)), arm), n);
         }
 
         private static bool Moving(Rigidbody r) { return r != null && !r.isKinematic; }

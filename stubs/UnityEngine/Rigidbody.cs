@@ -51,6 +51,15 @@ namespace UnityEngine
             AddTorque(Vector3.Cross(position - worldCenterOfMass, force), mode);
         }
 
+        internal Vector3 PointVelocity(Vector3 p) { return v + Vector3.Cross(w, p - worldCenterOfMass); }
+
+        // An impulse at a world point changes both the body's velocity and its spin.
+        internal void Push(Vector3 impulse, Vector3 p)
+        {
+            v += impulse / mass;
+            w += Turn(Vector3.Cross(p - worldCenterOfMass, impulse));
+        }
+
         public void MovePosition(Vector3 position) { movePos = position; }
 
         public void MoveRotation(Quaternion rot) { moveRot = rot; }
@@ -66,7 +75,11 @@ namespace UnityEngine
             }
             accel = dv = torque = angImpulse = angAccel = dw = Vector3.zero;
             Transform t = transform;
-            if (movePos.HasValue) t.position = movePos.Value;
+            if (movePos.HasValue)
+            {
+                v = (movePos.Value - t.position) / dt;
+                t.position = movePos.Value;
+            }
             else if (!isKinematic) t.position += v * dt;
             if (moveRot.HasValue) t.rotation = moveRot.Value;
             else if (!isKinematic && w.sqrMagnitude > 0f)
@@ -82,7 +95,7 @@ namespace UnityEngine
 
         // Angular velocity change from an angular impulse, with the inertia of a solid box filling the
         // body's colliders (a unit box when it has none), about the world axes.
-        private Vector3 Turn(Vector3 impulse)
+        internal Vector3 Turn(Vector3 impulse)
         {
             Vector3 lo = Vector3.zero, hi = Vector3.one, a, b;
             bool any = false;
