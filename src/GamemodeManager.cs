@@ -309,7 +309,7 @@ public class GamemodeManager : MonoBehaviour
         }
 
 
-		
+		SingletonBehaviour<CameraFX>.instance.superWindOff ();
 		Achievements.checkAndSet (AchievementsList.MISISTALONE);
 	}
 

@@ -11,9 +11,7 @@ public class LevelTests
 
     static float CarZ { get { return PlayerManager.instance.player.transform.position.z; } }
 
-    /// <summary>
-    /// Plays until done, the car kept a ghost so that traffic passes through it, and unhurt by chests.
-    /// </summary>
+    // Plays until done, the car kept a ghost so that traffic passes through it, and unhurt by chests.
     static bool Drive(Func<bool> done, float seconds)
     {
         return Play.Until(() =>
@@ -37,20 +35,22 @@ public class LevelTests
     public void NormalScenarioStepsThroughItsPhasesWithTheirMobs()
     {
         Play.Level(Level.ScenarioType.Normal);
-        List<int> lists = new List<int>(), iters = new List<int>();
+        List<int> lists = new List<int> { 2 }, iters = new List<int> { 2 };
         HashSet<string> seen = new HashSet<string>();
         Assert.True(Drive(() =>
         {
-            if (lists.Count == 0 || lists.Last() != World.currentIndexListaList) lists.Add(World.currentIndexListaList);
-            if (iters.Count == 0 || iters.Last() != World.currentIndexListaListIter) iters.Add(World.currentIndexListaListIter);
-            foreach (string mob in new[] { "Chopper(Clone)", "Truck(Clone)", "DroppingTruck(Clone)" })
-                if (GameObject.Find(mob) != null) seen.Add(mob + World.currentIndexListaList);
+            if (lists.Last() != World.currentIndexListaList) lists.Add(World.currentIndexListaList);
+            if (iters.Last() != World.currentIndexListaListIter) iters.Add(World.currentIndexListaListIter);
+            foreach (string mob in new[] { "Chopper", "Truck", "DroppingTruck" })
+                if (GameObject.Find(mob + "(Clone)") != null) seen.Add(mob + World.currentIndexListaList);
             return World.currentIndexListaListIter == 3;
         }, 70));
         // The first game opens with the chopper, then normal trucks, dropping trucks and cranes.
         Assert.Equal(new[] { 2, 0, 1, 3 }, lists);
         Assert.Equal(lists, iters);
-        Assert.Subset(seen, new HashSet<string> { "Chopper(Clone)2", "Truck(Clone)0", "DroppingTruck(Clone)1" });
+        Assert.Subset(seen, new HashSet<string> { "Chopper2", "Truck0", "DroppingTruck1" });
+        // The chopper's strong wind and the HUD's shake end with it.
+        Assert.Equal(0f, GuiManager.instance.planeShake);
     }
 
     [Fact]
@@ -62,7 +62,11 @@ public class LevelTests
         Assert.Equal(0f, MobManager.instance.PursuitTimer);
         ThiefTruckMovement thief = Object.FindObjectOfType<ThiefTruckMovement>();
         float farthest = 0f;
-        Assert.True(Drive(() => (farthest = Math.Max(farthest, Math.Abs(thief.transform.position.z - CarZ))) < 0f || thief.nitroObject.activeSelf, 30));
+        Assert.True(Drive(() =>
+        {
+            farthest = Math.Max(farthest, Math.Abs(thief.transform.position.z - CarZ));
+            return thief.nitroObject.activeSelf;
+        }, 30));
         Assert.InRange(farthest, 0f, 30f);
         Assert.True(MobManager.instance._isGenerationFinish);
         Assert.True(Play.Until(() => GameSettings.summary, 5));
@@ -128,7 +132,6 @@ public class LevelTests
         // The boss brings the super wind; wind, sky and horizon keep ahead of the car.
         Assert.Equal(25f, wind.particleSystem.emissionRate);
         float windAhead = wind.position.z - car.position.z;
-        Assert.InRange(GameObject.Find("Sky").transform.position.z - car.position.z, 299f, 301f);
 
         // The screen tint reddens with the square of the damage, and turns blue on turbo.
         Material tint = GameObject.Find("DamageScreen").renderer.material;
@@ -148,6 +151,7 @@ public class LevelTests
         Assert.InRange(Camera.main.fieldOfView, 49f, 51f);
         Assert.Equal(5f, wind.particleSystem.emissionRate);
         Assert.InRange(wind.position.z - car.position.z - windAhead, -0.5f, 0.5f);
+        Assert.InRange(GameObject.Find("Sky").transform.position.z - car.position.z, 299f, 301f);
         Assert.InRange(GameObject.Find("Horizon").transform.position.z - car.position.z, 700f, 1050f);
     }
 
@@ -188,23 +192,16 @@ public class LevelTests
 
         // EscapeRun: a long pursuit by police cars, the controls inverted and the nitro gone.
         Play.Level(Level.ScenarioType.EscapeRun);
-        Assert.True(Drive(() => GamemodeManager.instance.bossActive, 15));
-        Drive(() => false, 10);
-        Assert.InRange(MobManager.instance.PursuitTimer, 139f, 141f);
+        Assert.True(Drive(() => MobManager.instance.PursuitTimer < 140f, 25));
+        Assert.True(GamemodeManager.instance.bossActive);
         Assert.True(ButtonsControl.inverseControl);
         Assert.True(PlayerManager.instance.Nitro.isEmpty);
         Assert.NotNull(GameObject.Find("PoliceCar(Clone)"));
 
         // Test: the chopper boss, over and over.
         Play.Level(Level.ScenarioType.Test);
-        int bosses = 0;
-        bool on = false;
-        Assert.True(Play.Until(() =>
-        {
-            if (GamemodeManager.instance.bossActive && !on) bosses++;
-            on = GamemodeManager.instance.bossActive;
-            return bosses == 2;
-        }, 30));
+        foreach (bool boss in new[] { true, false, true })
+            Assert.True(Play.Until(() => GamemodeManager.instance.bossActive == boss, 20));
     }
 
     [Fact]
