@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Shop;
 using UnityEngine;
 using Xunit;
@@ -226,24 +225,19 @@ public class ShopTests
         Host.Touch("BOOST");
         Host.Step();
         Assert.Equal(4001, GameObject.Find("DamageScreen").renderer.material.renderQueue);
-        Vector2 tiling = (Vector2)Props(UnityEngine.Object.FindObjectOfType<ChangeTextureParametrs>().renderer.material)["_MainTex_ST_scale"];
+        Vector2 tiling = UnityEngine.Object.FindObjectOfType<ChangeTextureParametrs>().renderer.material.GetTextureScale("_MainTex");
         Assert.Equal(48f, tiling.x, 3);
         Assert.Equal(1f, tiling.y, 3);
         Transform scenery = UnityEngine.Object.FindObjectOfType<RandomList>().transform;
         Assert.Single(Enumerable.Range(0, scenery.childCount), i => scenery.GetChild(i).gameObject.activeSelf);
         Transform flame = GameObject.Find("NitroFlame").transform;
-        Dictionary<string, object> icon = Props(GameObject.Find("NitroIcon").renderer.material);
+        Material icon = GameObject.Find("NitroIcon").renderer.material;
         float shake = flame.localScale.x;
-        object tint = icon["_TintColor"];
+        Color tint = icon.GetColor("_TintColor");
         Host.Step();
         Assert.NotEqual(shake, flame.localScale.x);
         Assert.InRange(flame.localScale.x, 0.9f, 1.1f);
-        Assert.NotEqual(tint, icon["_TintColor"]);
-    }
-
-    static Dictionary<string, object> Props(Material m)
-    {
-        return (Dictionary<string, object>)typeof(Material).GetField("props", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m);
+        Assert.NotEqual(tint, icon.GetColor("_TintColor"));
     }
 
     static void AfterAGame()
