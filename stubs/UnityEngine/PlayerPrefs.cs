@@ -20,7 +20,7 @@ namespace UnityEngine
             }
         }
 
-        // One entry a line: i, f or s for the type, then the key and the value, escaped as in URLs.
+        // One entry a line: i or s for the type, then the key and the value, escaped as in URLs.
         internal static void Load()
         {
             values = new Dictionary<string, object>();
@@ -31,18 +31,17 @@ namespace UnityEngine
                 if (f.Length != 3) continue;
                 string key = Uri.UnescapeDataString(f[1]), text = Uri.UnescapeDataString(f[2]);
                 if (f[0] == "i") values[key] = int.Parse(text, CultureInfo.InvariantCulture);
-                else if (f[0] == "f") values[key] = float.Parse(text, CultureInfo.InvariantCulture);
                 else values[key] = text;
             }
         }
 
-        public static void Save()
+        private static void Save()
         {
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> p in Values)
             {
-                string text = p.Value is float ? ((float)p.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(p.Value, CultureInfo.InvariantCulture);
-                sb.Append(p.Value is int ? "i " : p.Value is float ? "f " : "s ").Append(Uri.EscapeDataString(p.Key)).Append(' ').Append(Uri.EscapeDataString(text)).Append('\n');
+                string text = Convert.ToString(p.Value, CultureInfo.InvariantCulture);
+                sb.Append(p.Value is int ? "i " : "s ").Append(Uri.EscapeDataString(p.Key)).Append(' ').Append(Uri.EscapeDataString(text)).Append('\n');
             }
             File.WriteAllText(FilePath, sb.ToString());
         }
@@ -69,16 +68,8 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
     }
 }
