@@ -138,6 +138,11 @@ public static class LevelScene
         asphalt.transform.localScale = new Vector3(12f, 1f, 50f);
         asphalt.gameObject.AddComponent<ChangeTextureParametrs>().tileX = true;
         Make.Box(asphalt.gameObject, 1f, 1f, 1f, null, "Default");
+        // The road's edges: a side hit past the outer lanes pushes the car back without damage.
+        foreach (float side in new[] { -6.5f, 6.5f })
+        {
+            Make.Box(Make.Obj("Edge", road, side, 0f, 25f), 0.5f, 1.5f, 50f, "bok", "Default");
+        }
         GameObject scenery = Make.Obj("Scenery", road, 9f, 0f, 25f);
         Make.Obj("Trees", scenery);
         Make.Obj("Houses", scenery);
