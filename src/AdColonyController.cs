@@ -22,12 +22,8 @@ public class AdColonyController : SingletonBehaviour<AdColonyController>
 
     void Awake()
     {
-        if (instance != this)
-        {
-            DestroyImmediate(gameObject);
+        if (!KeepAcrossScenes())
             return;
-        }
-        DontDestroyOnLoad(gameObject);
         AdColony.Configure(PluginsConfiguration.applicationVersion, PluginsConfiguration.adColonyAppID, PluginsConfiguration.adColonyZones.Values.ToArray());
     }
 

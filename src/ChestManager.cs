@@ -13,11 +13,6 @@ public class ChestManager : SingletonBehaviour<ChestManager>
 
     void Awake()
     {
-        CreatePools();
-    }
-
-    private void CreatePools()
-    {
         _pools = new Dictionary<ChestType, ChestsContainer>();
         foreach (ChestBehaviour prefab in chestPrefabs)
         {
@@ -36,10 +31,6 @@ public class ChestManager : SingletonBehaviour<ChestManager>
     /// </summary>
     public GameObject GetFree(ChestType type)
     {
-        if (_pools == null)
-        {
-            CreatePools();
-        }
         ChestsContainer container;
         return _pools.TryGetValue(type, out container) ? container.GetFree() : null;
     }

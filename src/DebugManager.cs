@@ -14,11 +14,6 @@ public class DebugManager : SingletonBehaviour<DebugManager>
 
     void Awake()
     {
-        if (instance != this)
-        {
-            DestroyImmediate(gameObject);
-            return;
-        }
-        DontDestroyOnLoad(gameObject);
+        KeepAcrossScenes();
     }
 }

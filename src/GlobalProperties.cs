@@ -10,11 +10,6 @@ public class GlobalProperties : SingletonBehaviour<GlobalProperties>
 
     void Awake()
     {
-        if (instance != this)
-        {
-            DestroyImmediate(gameObject);
-            return;
-        }
-        DontDestroyOnLoad(gameObject);
+        KeepAcrossScenes();
     }
 }

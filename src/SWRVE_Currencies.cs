@@ -10,12 +10,7 @@ public class SWRVE_Currencies : SingletonBehaviour<SWRVE_Currencies>
 
     void Awake()
     {
-        if (instance != this)
-        {
-            DestroyImmediate(gameObject);
-            return;
-        }
-        DontDestroyOnLoad(gameObject);
+        KeepAcrossScenes();
     }
 
     public void MysteryBox()

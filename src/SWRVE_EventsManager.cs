@@ -9,12 +9,7 @@ public class SWRVE_EventsManager : SingletonBehaviour<SWRVE_EventsManager>
 {
     void Awake()
     {
-        if (instance != this)
-        {
-            DestroyImmediate(gameObject);
-            return;
-        }
-        DontDestroyOnLoad(gameObject);
+        KeepAcrossScenes();
     }
 
     private void Send(string name, Dictionary<string, string> payload = null)

@@ -19,4 +19,18 @@ public class SingletonBehaviour<T> : MonoBehaviour where T : MonoBehaviour
             return instance_;
         }
     }
+
+    /// <summary>
+    /// Keeps the first T across scene loads; a later copy removes its object and returns false.
+    /// </summary>
+    protected bool KeepAcrossScenes()
+    {
+        if (instance != this)
+        {
+            DestroyImmediate(gameObject);
+            return false;
+        }
+        DontDestroyOnLoad(gameObject);
+        return true;
+    }
 }

@@ -39,7 +39,6 @@ public class _Menu_LeveL_EventDispatcher : SingletonBehaviour<_Menu_LeveL_EventD
 
     public void UpdateTotal_Score()
     {
-        Hard_Menu_Event_Listener.listeners.RemoveAll(listener => listener == null);
         foreach (Hard_Menu_Event_Listener listener in Hard_Menu_Event_Listener.listeners)
         {
             listener.OnUpdate();
