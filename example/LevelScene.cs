@@ -123,7 +123,7 @@ public static class LevelScene
         WorldManager world = Make.Add<WorldManager>("WorldManager");
         world.normalParts = new[] { Part("Road", ChestType.drum, 0f) };
         world.droppingParts = new[] { Part("RoadDropping", ChestType.drum, 0f, 0) };
-        world.bossParts = new[] { Part("RoadOpen", ChestType.drum, 0f) };
+        world.bossParts = new[] { Part("RoadOpen", ChestType.drum, 0f, 1) };
         world.craneParts = new[] { Part("RoadCranes", ChestType.damage_crane, 6f, 1, 2) };
     }
 
@@ -209,23 +209,31 @@ public static class LevelScene
         BackButton exit = Make.Button<BackButton>("EXIT", g.pauseMenu);
         exit.isExitFromGame = true;
         exit.btnText = exit.GetComponent<TextMesh>();
-        Make.Button<ChangeMenu_ByActive>("PAUSE", g.hud).Menu = g.pauseMenu;
+        Make.Button("PAUSE", g.hud, () => GuiManager.instance.PauseMenu());
 
         g.saveMe = Make.Window("SaveMe", gui);
         g.M_OutOfHP_D__tittle_text_mesh = Make.Text("OutOfHealthTitle", g.saveMe, "");
         g.M_CarIsSmashed_D__tittle_text_mesh = Make.Text("SmashedTitle", g.saveMe, "");
         g.licznikRepairMe = Countdown(g.saveMe);
+        Make.Button("SAVE ME", g.saveMe, () => Keys.Use());
 
         g.rateMe = Make.Window("RateMe", gui);
+        Make.Button<submitRatings>("NO THANKS", g.rateMe).isHideBtn = true;
+        // RATE wakes last, so submitRatings.Instance is RATE.
         submitRatings rate = Make.Button<submitRatings>("RATE", g.rateMe);
         rate.starsTextures = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            rate.starsTextures[i] = Make.Art("Star" + (i + 1), g.rateMe, i, 1f).gameObject;
+            int stars = i + 1;
+            rate.starsTextures[i] = Make.Art("Star" + stars, g.rateMe, i, 1f).gameObject;
+            rate.starsTextures[i].AddComponent<SceneButton>().onTouch = () =>
+            {
+                rate.starsGiven = stars;
+                rate.assignStarTextures();
+            };
         }
         rate.yellowStarTexture = new Texture2D(64, 64);
         rate.blackStarTexture = new Texture2D(64, 64);
-        Make.Button<submitRatings>("NO THANKS", g.rateMe).isHideBtn = true;
 
         g.moreGold = Window("MoreGold", gui, null, false);
         Make.Products(g.moreGold, "MoreGold");

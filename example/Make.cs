@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Shop;
 using UnityEngine;
@@ -87,6 +88,16 @@ public static class Make
     {
         T button = Add<T>(name, parent);
         button.gameObject.AddComponent<TextMesh>().text = name;
+        return button;
+    }
+
+    /// <summary>
+    /// A button labelled with its name whose touch calls the given method of the game.
+    /// </summary>
+    public static SceneButton Button(string name, GameObject parent, Action onTouch)
+    {
+        SceneButton button = Button<SceneButton>(name, parent);
+        button.onTouch = onTouch;
         return button;
     }
 

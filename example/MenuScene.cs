@@ -34,11 +34,11 @@ public static class MenuScene
         menu.NeedMoreCashCamera = Cam("NeedMoreCash", "ui.need_more_cash", cameras);
         menu.MysteryBoxCamera = Cam("MysteryBox", "ui.mystery_box", cameras);
         menu.BoosterPacksCamera = Cam("BoosterPacks", "ui.booster_packs", cameras);
-        Home(menu.MainMenu.gameObject);
+        ScreenButton screenshot = Home(menu.MainMenu.gameObject);
         plates.newPlatesWindow = Make.Hidden("NewPlates", Notifications(menu.CameraNotification.gameObject));
         plates.newPlatesWindow.AddComponent<MeshRenderer>();
         plates.newPlatesWindow.AddComponent<NewLicensePlatesArray>();
-        Stores(menu.Stores.gameObject);
+        screenshot.buyPanel = Stores(menu.Stores.gameObject);
         Make.Products(menu.MysteryBoxCamera.gameObject, "MysteryBox");
         Make.Products(menu.BoosterPacksCamera.gameObject, "BoosterPacks");
     }
@@ -69,7 +69,7 @@ public static class MenuScene
         return menu;
     }
 
-    static void Home(GameObject main)
+    static ScreenButton Home(GameObject main)
     {
         MainMenu_CarControler garage = Make.Add<MainMenu_CarControler>("Garage", main);
         Parametrs car = LevelScene.Car("ShowcaseCar", main, 0f);
@@ -112,6 +112,13 @@ public static class MenuScene
         GameObject health = Make.Obj("Health", main, -4f, 2f);
         Make.Text("HEALTH PACKS", health, "You have health packs").gameObject.AddComponent<RatingListener>();
         Make.Text("NO HEALTH", health, "Out of health packs").gameObject.AddComponent<RatingListener>().Show = false;
+
+        Make.Button("GOLD STORE", main, () => MorePacks.ShowMoreGold(main));
+        Make.Button("HEALTH STORE", main, () => MorePacks.ShowMoreHealth(main));
+        Make.Button("SMARTEST DEALS", main, () => MorePacks.ShowSmartestDeals(main));
+        Make.Button("BOOSTER PACKS", main, () => MorePacks.ShowBoosterPacks(main));
+        Make.Button("MYSTERY BOX", main, () => MainMenuControler.instance.MysteryBox());
+        return screenshot;
     }
 
     /// <summary>
@@ -181,23 +188,31 @@ public static class MenuScene
         return note;
     }
 
-    static void Stores(GameObject cam)
+    /// <summary>
+    /// The store panels, in one holder so that showing the stores shows only the panel MorePacks
+    /// opened; returns the buy panel.
+    /// </summary>
+    static Buy Stores(GameObject cam)
     {
         MorePacks packs = cam.AddComponent<MorePacks>();
-        packs.MoreGold = Store("MoreGold", cam);
-        packs.MoreHealth = Store("MoreHealth", cam);
-        packs.MoreSmartestDeals = Store("MoreSmartestDeals", cam);
+        GameObject panels = Make.Obj("Panels", cam);
+        packs.MoreGold = Store("MoreGold", panels);
+        packs.MoreHealth = Store("MoreHealth", panels);
+        packs.MoreSmartestDeals = Store("MoreSmartestDeals", panels);
         packs.goldList = packs.MoreGold.transform.GetChild(0).GetComponent<StoreList>();
         packs.MoreGold.AddComponent<OnDisableStoreEvent>();
-        Make.Button<CameraChangerAndHide>("MORE DEALS", cam).toHide = Make.Add<Buy>("BuyPanel", cam);
+        Buy buy = Make.Add<Buy>("BuyPanel", cam);
+        Make.Button<CameraChangerAndHide>("MORE DEALS", cam).toHide = buy;
+        return buy;
     }
 
     /// <summary>
-    /// A store panel: a scrolled list of shop buttons with UP and DOWN arrows.
+    /// A store panel, hidden until MorePacks opens it: a scrolled list of shop buttons with UP and
+    /// DOWN arrows.
     /// </summary>
-    static GameObject Store(string name, GameObject cam)
+    static GameObject Store(string name, GameObject panels)
     {
-        GameObject store = Make.Obj(name, cam);
+        GameObject store = Make.Hidden(name, panels);
         StoreList list = Make.Add<StoreList>("List", store);
         list.entries = Make.Products(list.gameObject, name);
         Make.Button<ArrowListStore>("UP", store).storeList = list;

@@ -23,7 +23,7 @@ public static class Program
             }
             if (!Run(words[0], words.Length > 1 ? words[1].Trim() : ""))
             {
-                Console.WriteLine("? " + line.Trim() + " (touch NAME, swipe left|right|up|down, key NAME, wait SECONDS, screen, play SCENARIO, quit)");
+                Console.WriteLine("? " + line.Trim() + " (touch NAME, swipe left|right|up|down, key NAME, wait SECONDS, pause, resume, screen, play SCENARIO, quit)");
                 continue;
             }
             Host.Step();
@@ -62,6 +62,10 @@ public static class Program
                     return false;
                 }
                 Host.Run(seconds);
+                return true;
+            case "pause":
+            case "resume":
+                Host.Pause(command == "pause");
                 return true;
             case "screen":
                 Console.Write(Host.Screen());

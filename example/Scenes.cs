@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -26,7 +27,8 @@ public static class Scenes
     /// </summary>
     public static void Services()
     {
-        Make.Add<DebugManager>("DebugManager");
+        // The inspector's debug switch: on when DEBUG_MODE=1.
+        Make.Add<DebugManager>("DebugManager").debug_mode = Environment.GetEnvironmentVariable("DEBUG_MODE") == "1";
         Make.Add<GlobalProperties>("GlobalProperties");
         Make.Add<SWRVE_EventsManager>("SWRVE_EventsManager");
         Make.Add<SWRVE_Currencies>("SWRVE_Currencies");

@@ -101,6 +101,7 @@ public class GuiManager : SingletonBehaviour<GuiManager>
 
     public void PauseMenu()
     {
+        FastPause();
         OpenWindow(pauseMenu);
     }
 

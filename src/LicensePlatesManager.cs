@@ -47,7 +47,6 @@ public class LicensePlatesManager : SingletonBehaviour<LicensePlatesManager>
 
     void Awake()
     {
-        instance_ = this;
         ListOfLicensePlates = new List<LicensePlateEntity>(plates);
         string chosen = PlayerPrefs.GetString("licensePlate", "");
         currentPlate = null;

@@ -18,11 +18,6 @@ public class MainMenu_CarControler : SingletonBehaviour<MainMenu_CarControler>
 
     public GameObject[] rims = new GameObject[0];
 
-    void Awake()
-    {
-        instance_ = this;
-    }
-
     public void lastValidCar()
     {
         GameObject car = ShowLastValid(cars, "lastValidCar");

@@ -18,11 +18,6 @@ public class Notification : SingletonBehaviour<Notification>
 
     private readonly Queue<GameObject> queue = new Queue<GameObject>();
 
-    void Awake()
-    {
-        instance_ = this;
-    }
-
     public void Enqueue(GameObject window)
     {
         queue.Enqueue(window);

@@ -161,6 +161,14 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
             EndGame();
     }
 
+    /// <summary>
+    /// What play changed is kept also when the player leaves the level early or quits.
+    /// </summary>
+    void OnDestroy()
+    {
+        GameSettings.Save();
+    }
+
     private void EndGame()
     {
         _gameOver = true;

@@ -9,11 +9,6 @@ public class TipsList : SingletonBehaviour<TipsList>
 
     public int current;
 
-    void Awake()
-    {
-        instance_ = this;
-    }
-
     void OnEnable()
     {
         Show();

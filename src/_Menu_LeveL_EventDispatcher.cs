@@ -13,11 +13,6 @@ public class _Menu_LeveL_EventDispatcher : SingletonBehaviour<_Menu_LeveL_EventD
 
     private int shownId = -1;
 
-    void Awake()
-    {
-        instance_ = this;
-    }
-
     void Start()
     {
         UpdateTotal_Score();

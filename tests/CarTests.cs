@@ -12,7 +12,7 @@ public class CarTests
     /// <summary>The lane the car is nearest to.</summary>
     static int Lane()
     {
-        return Mathf.RoundToInt((P.player.transform.position.x + 3.75f) / 2.5f);
+        return (int)System.Math.Round((P.player.transform.position.x + 3.75f) / 2.5f);
     }
 
     /// <summary>A mob of the scene's own prefabs on a lane, ahead of the car; turned 180 it comes head-on.</summary>

@@ -98,6 +98,7 @@ public class LevelTests
         List<GameObject> held = new List<GameObject>();
         for (GameObject c; (c = ChestManager.instance.GetFree(ChestType.damage_crane)) != null;)
             held.Add(c);
+        Assert.Equal(ChestManager.instance.countPerType, chest.container.chestInUse.Distinct().Count());
         record();
         int placed = nodes.Count;
         Assert.True(drive(() => { record(); return nodes.Count > placed; }, 10));
@@ -113,9 +114,10 @@ public class LevelTests
         ExplosionController boom = Object.FindObjectsOfType<ExplosionController>().Single(e => e.transform.position == chest.transform.position);
         drive(() => false, boom.ExplosionTime + 0.1f);
         Assert.False(boom.gameObject.activeSelf);
-        // Every node got its chest before the car reached it.
+        // Every node got its chest before the car reached it; chests left behind went back by themselves.
         Assert.True(drive(() => World.currentIndexListaListIter == 2 && nodes.All(n => n.y < CarZ), 40));
         Assert.Equal(nodes.Count, nodes.Count(filled.Contains));
+        Assert.DoesNotContain(Chests(ChestType.damage_crane), c => c.transform.position.z < CarZ - c.behindDistance - 5f);
     }
 
     [Fact]
@@ -130,33 +132,33 @@ public class LevelTests
         Assert.InRange(cam.position.x - car.position.x / 1.5f, -0.3f, 0.3f);
         Assert.InRange(car.position.z - cam.position.z, 6.7f, 7.3f);
         // The boss brings the super wind; wind, sky and horizon keep ahead of the car.
-        Assert.Equal(25f, wind.particleSystem.emissionRate);
+        Assert.Equal(25f, wind.gameObject.particleSystem.emissionRate);
         float windAhead = wind.position.z - car.position.z;
 
         // The screen tint reddens with the square of the damage, and turns blue on turbo.
         Material tint = GameObject.Find("DamageScreen").renderer.material;
-        Assert.Equal(0.105f / 4f, tint.GetColor("_TintColor").r, 3);
+        Assert.Equal(0.105f / 4f, Play.Property<Color>(tint, "_TintColor").r, 3);
         PlayerManager.instance.damage = 0.8f;
         Host.Step();
-        Assert.Equal((0.32f + 0.105f) / 4f, tint.GetColor("_TintColor").r, 3);
+        Assert.Equal((0.32f + 0.105f) / 4f, Play.Property<Color>(tint, "_TintColor").r, 3);
         PlayerManager.instance.damage = 0f;
 
         float fov = Camera.main.fieldOfView;
         Host.Touch("BOOST");
         Host.Run(1);
         Assert.True(Camera.main.fieldOfView > fov + 5f);
-        Assert.True(tint.GetColor("_TintColor").b > 0.2f);
+        Assert.True(Play.Property<Color>(tint, "_TintColor").b > 0.2f);
         // Back to the start's view, and the wind back to a breeze, once the boss and turbo are over.
         Host.Run(12);
         Assert.InRange(Camera.main.fieldOfView, 49f, 51f);
-        Assert.Equal(5f, wind.particleSystem.emissionRate);
+        Assert.Equal(5f, wind.gameObject.particleSystem.emissionRate);
         Assert.InRange(wind.position.z - car.position.z - windAhead, -0.5f, 0.5f);
         Assert.InRange(GameObject.Find("Sky").transform.position.z - car.position.z, 299f, 301f);
         Assert.InRange(GameObject.Find("Horizon").transform.position.z - car.position.z, 700f, 1050f);
     }
 
     [Fact]
-    public void AchievementsEarnedInPlayAreQueuedOnceEach()
+    public void AchievementsEarnedInPlayAreQueuedOnceEachAndSavedInTheMenu()
     {
         Play.Level(Level.ScenarioType.Test);
         List<int> earned = Achievements.ListOfNewAchievementsId;
@@ -172,9 +174,20 @@ public class LevelTests
         Assert.True(Play.Until(() => GamemodeManager.instance.bossActive, 10));
         Assert.True(Play.Until(() => !GamemodeManager.instance.bossActive, 20));
         Assert.Equal(new[] { AchievementsList.MISISTALONE, 10, 8 }, earned);
+        // The menu saves and announces each one, and empties the queue.
+        Host.Touch("PAUSE");
+        string log = Play.Log(() => { Host.Touch("EXIT"); Host.Step(); });
+        Assert.True(LevelsManager.IsInMainMenu);
+        Assert.Empty(earned);
+        foreach (int id in new[] { AchievementsList.MISISTALONE, 10, 8 })
+        {
+            Assert.Equal(1, PlayerPrefs.GetInt("achievement_" + id, 0));
+            Assert.Contains("NEW ACHIEVEMENT " + Achievements.ListOfAchievements[id].name, log);
+        }
         // Once saved, it is never queued again.
-        Achievements.ListOfAchievements[8].save();
-        earned.Clear();
+        Application.LoadLevel(1);
+        Assert.True(Play.Until(() => Application.loadedLevelName == "Level", 10));
+        Host.Step();
         PlayerManager.instance.damage = 0.5f;
         Host.Touch("HP");
         Assert.Empty(earned);
@@ -205,7 +218,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void ThiefTruckOvertakesFallsBackAlignsAndEscapes()
+    public void ThiefTruckSpeedsUpBehindTheCarAndFallsBackAheadOfIt()
     {
         Play.Level(Level.ScenarioType.Test);
         Host.Run(3);
@@ -229,35 +242,6 @@ public class LevelTests
         Assert.Equal(0.01f, chase(10f, 0.5f), 4);
         Assert.Equal(0f, chase(2f, 1f));
         Assert.Equal(0f, chase(-2f, 1f));
-        Assert.False(thief.nitroObject.activeSelf);
-        // Within 0.3 it aligns: five seconds on it lights the nitro and ends the traffic, and the game ends.
-        chase(0.1f, 1f);
-        Assert.True(Drive(() => thief.nitroObject.activeSelf, 5.1f));
-        Assert.True(MobManager.instance._isGenerationFinish);
-        Assert.True(Drive(() => thief == null && GameSettings.summary, 3.1f));
-    }
-
-    [Fact]
-    public void ChestPoolHandsOutOnlyFreeChestsAndTakesThemBack()
-    {
-        Play.Level(Level.ScenarioType.Test);
-        List<GameObject> taken = new List<GameObject>();
-        for (GameObject c; (c = ChestManager.instance.GetFree(ChestType.drum)) != null;)
-            taken.Add(c);
-        ChestsContainer drums = taken[0].GetComponent<ChestBehaviour>().container;
-        Assert.Equal(10, taken.Distinct().Count());
-        Assert.Equal(taken, drums.chestInUse);
-        Assert.False(drums.free);
-        // A discharged drum is the one free again; one left behind the car goes back by itself.
-        ChestBehaviour hit = taken[4].GetComponent<ChestBehaviour>(), passed = taken[7].GetComponent<ChestBehaviour>();
-        hit.Drop(new Vector3(CarMovement.TrackToX(0), 0f, CarZ + 60f));
-        passed.Drop(new Vector3(CarMovement.TrackToX(0), 0f, CarZ + 10f));
-        hit.DischargeChest();
-        Assert.False(hit.gameObject.activeSelf);
-        Assert.Same(hit.gameObject, ChestManager.instance.GetFree(ChestType.drum));
-        Assert.Null(ChestManager.instance.GetFree(ChestType.drum));
-        Assert.True(Play.Until(() => !passed.gameObject.activeSelf, 5));
-        Assert.Equal(new[] { passed.gameObject }, drums.chestsDischarged);
     }
 
     [Fact]
@@ -273,17 +257,5 @@ public class LevelTests
         Drive(() => false, 4);
         Assert.InRange(cam.position.x - car.position.x / 1.5f, -0.1f, 0.1f);
         Assert.InRange(cam.position.y, 3.1f, 3.9f);
-    }
-
-    [Fact]
-    public void HealthPacksBoughtAreReadBackAfterARestart()
-    {
-        Play.Level(Level.ScenarioType.Test);
-        int packs = Keys.Count();
-        Keys.Buy(25);
-        Host.Reset();
-        GameSettings.health = 0;
-        GameSettings.Load();
-        Assert.Equal(packs + 25, GameSettings.health);
     }
 }

@@ -228,12 +228,16 @@ public class MenuTests
     }
 
     [Fact]
-    public void PlatesCollectedInAGameAreShownOneByOne()
+    public void PlatesOfTheCarsOnShowAreCollectedAndShownOneByOneAfterAGame()
     {
-        Play.Level(Level.ScenarioType.Normal);
-        LicensePlatesManager.GetPlatesForType(LicensePlateEnum.SPORT);
+        Play.Menu();
+        // The car on show collects its standard plate; shown again as a sport car, the sport one.
+        MainMenu_CarControler.instance.currentCarObject.GetComponent<Parametrs>().licensePlate = LicensePlateEnum.SPORT;
+        M.ChangeMenuCamera(M.Stores.id);
+        M.Back();
         LicensePlateEntity[] collected = LicensePlatesManager.NewLicensePlates.ToArray();
         Assert.Equal(new[] { "STD-001", "SPT-002" }, collected.Select(p => p.name));
+        ToLevel();
         EndTheGame();
         Host.Touch("NO THANKS");
         Transform summary = Notes.ScoreSummaryScreen.transform;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -30,7 +31,6 @@ public static class Play
         Forget(typeof(ShopController), "objectCreated", false);
         foreach (EventInfo e in typeof(GoogleIABManager).GetEvents())
             Forget(typeof(GoogleIABManager), e.Name, null);
-        GoogleIAB.ClearPurchasesForTest();
         AdColony.SetVideoAvailableForTest(true);
         SwrveSDK.Sent.Clear();
         MATBinding.Sent.Clear();
@@ -75,6 +75,29 @@ public static class Play
     public static T Get<T>(string objectName) where T : Component
     {
         return GameObject.Find(objectName).GetComponent<T>();
+    }
+
+    /// <summary>A value the game set on a material, which the stand-in holds and does not draw.</summary>
+    public static T Property<T>(Material material, string name)
+    {
+        return (T)((IDictionary)typeof(Material).GetField("props", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(material))[name];
+    }
+
+    /// <summary>What the program prints while the action runs.</summary>
+    public static string Log(Action act)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     static void Forget(Type type, string field, object value)

@@ -26,29 +26,10 @@ public class ShopTests
             }
         }
         Assert.True(shown >= 12, shown + " buttons");
-        Assert.Contains("Purchase failed", Log(() => Host.Touch("mb")));
+        Assert.Contains("Purchase failed", Play.Log(() => Host.Touch("mb")));
         Assert.Equal(cash, GameSettings.Cash);
         Assert.Equal(packs, Keys.Count());
         Assert.False(GameSettings.IsPaidUser);
-    }
-
-    [Fact]
-    public void RecordedPurchaseIsConsumedOnceAndGrantsItsGoldAndPacks()
-    {
-        Play.Menu();
-        MorePacks.ShowBoosterPacks(null);
-        Host.Step();
-        int cash = GameSettings.Cash, packs = Keys.Count();
-        GoogleIAB.RecordPurchaseForTest("FO.2");
-        Host.Touch("FO.2");
-        Host.Touch("FO.2");
-        Assert.Equal(cash + 100000, GameSettings.Cash);
-        Assert.Equal(packs + 50, Keys.Count());
-        Assert.True(GameSettings.IsPaidUser);
-        Assert.Equal(cash + 100000, PlayerPrefs.GetInt("Cash", 0));
-        Assert.Contains("event purchase.combo_pack", SwrveSDK.Sent);
-        Assert.Single(SwrveSDK.Sent, s => s.StartsWith("iap FO.2 "));
-        Assert.Single(MATBinding.Sent, s => s.Contains(" FO.2 "));
     }
 
     [Fact]
@@ -62,30 +43,19 @@ public class ShopTests
     }
 
     [Fact]
-    public void KeysProductsGrantHealthPacksAndAnUnknownIdGrantsNothing()
-    {
-        Play.Menu();
-        int cash = GameSettings.Cash, packs = Keys.Count();
-        Record.Exception(() => ShopController.instance.DebugConsume("v2_unknown"));
-        GoogleIAB.consumeProduct("hp_1");
-        Assert.Equal(cash, GameSettings.Cash);
-        Assert.Equal(packs, Keys.Count());
-        Assert.False(GameSettings.IsPaidUser);
-        foreach (string id in new[] { "v1_gold_safe", "v1_gold_trailer", "v1_gold_vault" })
-            ShopController.instance.DebugConsume(id);
-        Assert.Equal(packs + 140, Keys.Count());
-        Assert.Equal(packs + 140, PlayerPrefs.GetInt("HJKLOKJHMK", 0));
-    }
-
-    [Fact]
-    public void SmartDealGrantsMysteryBoxDoubleCoinAndPacks()
+    public void ConsumedProductsGrantGoldPacksMysteryBoxAndDoubleCoinAndAnUnknownIdNothing()
     {
         Play.Menu();
         int cash = GameSettings.Cash, packs = Keys.Count();
         Parametrs car = MainMenu_CarControler.instance.currentCarObject.GetComponent<Parametrs>();
         Assert.False(car.likeASirON.activeSelf || car.toothON.activeSelf);
+        Record.Exception(() => ShopController.instance.DebugConsume("v2_unknown"));
+        Assert.Equal(cash, GameSettings.Cash);
+        Assert.Equal(packs, Keys.Count());
+        Assert.False(GameSettings.IsPaidUser);
         ShopController.instance.DebugConsume("smart_deal");
         Assert.Equal(cash + 100000, GameSettings.Cash);
+        Assert.Equal(cash + 100000, PlayerPrefs.GetInt("Cash", 0));
         Assert.Equal(packs + 15, Keys.Count());
         Assert.Equal(1, GameSettings.doublePack);
         Assert.True(car.likeASirON.activeSelf && car.toothON.activeSelf);
@@ -93,25 +63,33 @@ public class ShopTests
             Assert.Equal(1, PlayerPrefs.GetInt(key, 0));
         Assert.Contains("currency_given gold 100000", SwrveSDK.Sent);
         Assert.Contains("event purchase.mystery_box", SwrveSDK.Sent);
+        // The v1 gold products' keys are health packs.
+        foreach (string id in new[] { "v1_gold_safe", "v1_gold_trailer", "v1_gold_vault" })
+            ShopController.instance.DebugConsume(id);
+        Assert.Equal(packs + 155, Keys.Count());
+        Assert.Equal(packs + 155, PlayerPrefs.GetInt("HJKLOKJHMK", 0));
     }
 
     [Fact]
-    public void PurchaseLeftOverIsConsumedAtStartAndItsPriceReadFromMicros()
+    public void PurchasesLeftOverOrTouchedAreConsumedOnceAndReportTheInventoryPrice()
     {
         Play.Fresh();
         GoogleIAB.RecordPurchaseForTest("hp_2", 2.49);
         Host.Start();
         Host.Step();
         Assert.Contains(SwrveSDK.Sent, s => s.StartsWith("event purchase.health"));
+        Assert.True(GameSettings.IsPaidUser);
         MorePacks.ShowMoreHealth(null);
         Host.Step();
         Assert.Equal("$2.49", Play.Get<TextMesh>("hp_2").text);
         GoogleIAB.RecordPurchaseForTest("hp_2", 2.49);
         int packs = Keys.Count();
         Host.Touch("hp_2");
+        Host.Touch("hp_2");
         Assert.Equal(packs + 20, Keys.Count());
-        Assert.Contains("iap hp_2 2.49 USD", SwrveSDK.Sent);
-        Assert.Contains("932896994 hp_2 2.49 USD [hp_2,1,$2.49,2490000]", MATBinding.Sent);
+        Assert.Equal(packs + 20, PlayerPrefs.GetInt("HJKLOKJHMK", 0));
+        Assert.Single(SwrveSDK.Sent, "iap hp_2 2.49 USD");
+        Assert.Single(MATBinding.Sent, "932896994 hp_2 2.49 USD [hp_2,1,$2.49,2490000]");
     }
 
     [Fact]
@@ -167,11 +145,11 @@ public class ShopTests
         MainMenuControler.instance.LoadDefaultMenu();
         Host.Step();
         File.Delete("someScreenshot.png");
-        string log = Log(() => Host.Touch("SHARE"));
+        string log = Play.Log(() => Host.Touch("SHARE"));
         Assert.Contains("Application.OpenURL https://twitter.com/intent/tweet?text=Hey+I", log);
         Assert.Null(GameObject.Find("Tips"));
         Assert.NotNull(GameObject.Find("Logo"));
-        log = Log(() => Host.Run(1.1f));
+        log = Play.Log(() => Host.Run(1.1f));
         Assert.Contains("FB.PostImage(" + new FileInfo("someScreenshot.png").Length + " bytes)", log);
         Assert.Contains("share failed => not logged in", log);
         Assert.NotNull(GameObject.Find("Tips"));
@@ -181,11 +159,11 @@ public class ShopTests
     [Fact]
     public void AdServicesStartAndTheSmashReachesChartboost()
     {
-        string log = Log(AfterAGame);
+        string log = Play.Log(AfterAGame);
         foreach (string call in new[] { "Chartboost.init", "Chartboost.cacheInterstitial(Default)", "Chartboost.cacheMoreApps()", "Upsight.init", "Upsight.requestAppOpen()", "Advertisement.Initialize" })
             Assert.Contains(call, log);
         Play.Level(Level.ScenarioType.Normal);
-        Assert.Contains("Chartboost.showInterstitial(Default)", Log(GuiManager.instance.EndGameMenu));
+        Assert.Contains("Chartboost.showInterstitial(Default)", Play.Log(GuiManager.instance.EndGameMenu));
     }
 
     [Fact]
@@ -219,13 +197,13 @@ public class ShopTests
     [Fact]
     public void LevelEffectsShakeTileTintAndPickScenery()
     {
-        string log = Log(() => Play.Level(Level.ScenarioType.Normal));
+        string log = Play.Log(() => Play.Level(Level.ScenarioType.Normal));
         int n;
         Assert.Contains(log.Split('\n'), l => int.TryParse(l.Trim(), out n) && n >= 0 && n < 40);
         Host.Touch("BOOST");
         Host.Step();
         Assert.Equal(4001, GameObject.Find("DamageScreen").renderer.material.renderQueue);
-        Vector2 tiling = UnityEngine.Object.FindObjectOfType<ChangeTextureParametrs>().renderer.material.GetTextureScale("_MainTex");
+        Vector2 tiling = Play.Property<Vector2>(UnityEngine.Object.FindObjectOfType<ChangeTextureParametrs>().renderer.material, "_MainTex_ST_scale");
         Assert.Equal(48f, tiling.x, 3);
         Assert.Equal(1f, tiling.y, 3);
         Transform scenery = UnityEngine.Object.FindObjectOfType<RandomList>().transform;
@@ -233,11 +211,11 @@ public class ShopTests
         Transform flame = GameObject.Find("NitroFlame").transform;
         Material icon = GameObject.Find("NitroIcon").renderer.material;
         float shake = flame.localScale.x;
-        Color tint = icon.GetColor("_TintColor");
+        Color tint = Play.Property<Color>(icon, "_TintColor");
         Host.Step();
         Assert.NotEqual(shake, flame.localScale.x);
         Assert.InRange(flame.localScale.x, 0.9f, 1.1f);
-        Assert.NotEqual(tint, icon.GetColor("_TintColor"));
+        Assert.NotEqual(tint, Play.Property<Color>(icon, "_TintColor"));
     }
 
     static void AfterAGame()
@@ -254,21 +232,5 @@ public class ShopTests
         GuiManager.instance.OpenWindow(window);
         Host.Step();
         Assert.True(Host.Touch("WATCH VIDEO"));
-    }
-
-    static string Log(Action act)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
     }
 }

@@ -42,7 +42,7 @@ namespace Shop
         
 		
 		/// <summary>
-		/// Runs once, before the class is first used. The two source tables have no shared product
+		/// Runs once, before the class is first used. The three source tables have no shared product
 		/// IDs, so the order they are merged in doesn't change the result.
 		/// </summary>
 		static ShopDictionaries()

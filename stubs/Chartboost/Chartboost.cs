@@ -1,5 +1,5 @@
 // Stands in for the Chartboost ads SDK (Chartboost). No ads network is reached: each call is
-// logged and answered the way a network without ads answers, by failing to cache.
+// logged and answered the way a network without ads answers, by failing to cache, on the next frame.
 using System;
 using UnityEngine;
 
@@ -23,18 +23,23 @@ public static class Chartboost
     public static void cacheInterstitial(CBLocation location)
     {
         Debug.Log("Chartboost.cacheInterstitial(" + location + ")");
-        if (didFailToCacheInterstitialEvent != null) didFailToCacheInterstitialEvent(location);
+        FailToCacheInterstitial(location);
     }
 
     public static void showInterstitial(CBLocation location)
     {
         Debug.Log("Chartboost.showInterstitial(" + location + ")");
-        if (didFailToCacheInterstitialEvent != null) didFailToCacheInterstitialEvent(location);
+        FailToCacheInterstitial(location);
     }
 
     public static void cacheMoreApps()
     {
         Debug.Log("Chartboost.cacheMoreApps()");
-        if (didFailToCacheMoreAppsEvent != null) didFailToCacheMoreAppsEvent();
+        Engine.nextFrame.Add(() => { if (didFailToCacheMoreAppsEvent != null) didFailToCacheMoreAppsEvent(); });
+    }
+
+    private static void FailToCacheInterstitial(CBLocation location)
+    {
+        Engine.nextFrame.Add(() => { if (didFailToCacheInterstitialEvent != null) didFailToCacheInterstitialEvent(location); });
     }
 }

@@ -75,11 +75,4 @@ public static class GoogleIAB
         }));
         return purchase;
     }
-
-    // Test only: forgets every purchase recorded by RecordPurchaseForTest.
-    public static void ClearPurchasesForTest()
-    {
-        owned.Clear();
-        ownedSkus.Clear();
-    }
 }

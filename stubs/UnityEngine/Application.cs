@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isPlaying { get { return true; } }
-        public static int loadedLevel { get { return Engine.loadedLevel; } }
         public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 
         public static void LoadLevel(int index) { Engine.pendingLevel = index; }

@@ -20,13 +20,10 @@ namespace UnityEngine
         internal override void SetName(string value) { go.name = value; }
 
         public bool CompareTag(string tag) { return go.tag == tag; }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
         public Renderer renderer { get { return go.renderer; } }
         public Rigidbody rigidbody { get { return go.rigidbody; } }
         public Camera camera { get { return go.camera; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
     }
 }

@@ -10,15 +10,17 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-        private static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
+        private static List<Object> doomed = new List<Object>();
         private static Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-        internal static int frame, building, pendingLevel = -1, loadedLevel = -1;
+        internal static int frame, building, pendingLevel = -1;
         internal static string loadedLevelName = "";
         internal static double time, fixedTime, realtime;
         internal static float deltaTime, timeScale = 1f, fixedDeltaTime = 0.02f;
         internal static bool inFixed, quit;
         internal static AsyncOperation loading;
         internal static GameObject touched;
+        // What a stand-in answers on the next frame, as a network answers later.
+        internal static List<Action> nextFrame = new List<Action>();
 
         internal static double Now { get { return inFixed ? fixedTime : time; } }
 
@@ -31,7 +33,7 @@ namespace UnityEngine
             scenes.Clear();
             PhysicsWorld.Clear();
             frame = building = 0;
-            pendingLevel = loadedLevel = -1;
+            pendingLevel = -1;
             loadedLevelName = "";
             time = fixedTime = realtime = 0;
             deltaTime = 0f;
@@ -40,6 +42,7 @@ namespace UnityEngine
             inFixed = quit = false;
             loading = null;
             touched = null;
+            nextFrame.Clear();
             Input.Clear();
             Random.Seed(12345);
             PlayerPrefs.Load();
@@ -161,9 +164,10 @@ namespace UnityEngine
             if (b != null && b.awoken && Live(b) && building == 0) Enable(b, b.on);
         }
 
-        internal static void Destroy(Object o, float delay)
+        // Destroyed at the end of the frame.
+        internal static void Destroy(Object o)
         {
-            if (!Object.IsNull(o)) doomed.Add(new KeyValuePair<Object, double>(o, time + delay));
+            if (!Object.IsNull(o)) doomed.Add(o);
         }
 
         internal static void DestroyNow(Object o)
@@ -320,6 +324,9 @@ namespace UnityEngine
             deltaTime = timeScale / 60f;
             time += deltaTime;
             Input.NextFrame();
+            Action[] answers = nextFrame.ToArray();
+            nextFrame.Clear();
+            foreach (Action answer in answers) answer();
             StartPass();
             while (fixedDeltaTime > 0 && fixedTime + fixedDeltaTime <= time + 1e-7)
             {
@@ -337,11 +344,14 @@ namespace UnityEngine
             UpdatePass("Update");
             Coroutines.Run(0);
             Coroutines.Run(2);
-            foreach (KeyValuePair<Object, double> d in doomed.ToArray())
-                if (d.Value <= time + 1e-7 && doomed.Remove(d)) DestroyNow(d.Key);
+            Object[] ending = doomed.ToArray();
+            doomed.Clear();
+            foreach (Object d in ending) DestroyNow(d);
             if (loading != null && loading.progress < 0.9f) loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
             else if (loading != null && loading.allowSceneActivation) pendingLevel = loading.level;
             if (pendingLevel >= 0) LoadScene(pendingLevel, true);
+            // Quitting tears the scene down at the end of the frame.
+            if (quit) foreach (GameObject g in objects.ToArray()) if (!g.destroyed && g.transform.parentT == null) DestroyNow(g);
         }
 
         // ---- scenes ----
@@ -369,7 +379,6 @@ namespace UnityEngine
                 loading.isDone = true;
                 loading = null;
             }
-            loadedLevel = index;
             loadedLevelName = scenes[index].Key;
             HashSet<GameObject> before = new HashSet<GameObject>(objects, ReferenceEqualityComparer.Instance);
             building++;

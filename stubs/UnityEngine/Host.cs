@@ -51,7 +51,11 @@ namespace UnityEngine
 
         public static void Key(KeyCode key) { Input.Press(key); }
 
-        public static void Seed(int seed) { Random.Seed(seed); }
+        // The app going to the background (true) and coming back (false): OnApplicationPause to the scene's behaviours.
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour b in Engine.AllBehaviours()) if (b.awoken && Engine.Live(b)) Engine.Send(b, "OnApplicationPause", paused);
+        }
 
         // One line an active object: its path, world position and any TextMesh text.
         public static string Screen()

@@ -34,18 +34,6 @@ namespace UnityEngine
             return props.TryGetValue(propertyName, out v) ? v as Texture : null;
         }
 
-        public Color GetColor(string propertyName)
-        {
-            object v;
-            return props.TryGetValue(propertyName, out v) && v is Color ? (Color)v : default(Color);
-        }
-
         public void SetTextureScale(string propertyName, Vector2 scale) { props[propertyName + "_ST_scale"] = scale; }
-
-        public Vector2 GetTextureScale(string propertyName)
-        {
-            object v;
-            return props.TryGetValue(propertyName + "_ST_scale", out v) ? (Vector2)v : new Vector2(1f, 1f);
-        }
     }
 }

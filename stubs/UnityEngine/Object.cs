@@ -43,9 +43,7 @@ namespace UnityEngine
             return Engine.Clone(original, position, rotation);
         }
 
-        public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+        public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 

@@ -10,6 +10,8 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         private static Dictionary<string, object> values;
+        // The file read at the start is the one written, as a program has one preferences file.
+        private static string file;
 
         private static string FilePath
         {
@@ -24,8 +26,9 @@ namespace UnityEngine
         internal static void Load()
         {
             values = new Dictionary<string, object>();
-            if (!File.Exists(FilePath)) return;
-            foreach (string line in File.ReadAllLines(FilePath))
+            file = FilePath;
+            if (!File.Exists(file)) return;
+            foreach (string line in File.ReadAllLines(file))
             {
                 string[] f = line.Split(' ');
                 if (f.Length != 3) continue;
@@ -43,7 +46,7 @@ namespace UnityEngine
                 string text = Convert.ToString(p.Value, CultureInfo.InvariantCulture);
                 sb.Append(p.Value is int ? "i " : "s ").Append(Uri.EscapeDataString(p.Key)).Append(' ').Append(Uri.EscapeDataString(text)).Append('\n');
             }
-            File.WriteAllText(FilePath, sb.ToString());
+            File.WriteAllText(file, sb.ToString());
         }
 
         private static Dictionary<string, object> Values

@@ -8,7 +8,7 @@ namespace UnityEngine
         public float mass = 1f;
         public bool isKinematic;
         public Vector3 centerOfMass;
-        [NonSerialized] private Vector3 v, w, accel, dv, torque, angImpulse, angAccel, dw;
+        [NonSerialized] private Vector3 v, w, accel, dv, torque, angImpulse, angAccel;
         [NonSerialized] private Vector3? movePos;
         [NonSerialized] private Quaternion? moveRot;
 
@@ -26,7 +26,6 @@ namespace UnityEngine
                 case ForceMode.Force: accel += force / mass; break;
                 case ForceMode.Acceleration: accel += force; break;
                 case ForceMode.Impulse: dv += force / mass; break;
-                default: dv += force; break;
             }
         }
 
@@ -39,11 +38,8 @@ namespace UnityEngine
                 case ForceMode.Force: this.torque += torque; break;
                 case ForceMode.Acceleration: angAccel += torque; break;
                 case ForceMode.Impulse: angImpulse += torque; break;
-                default: dw += torque; break;
             }
         }
-
-        public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForceAtPosition(force, position, ForceMode.Force); }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode)
         {
@@ -69,11 +65,11 @@ namespace UnityEngine
             if (!isKinematic)
             {
                 v += accel * dt + dv;
-                w += angAccel * dt + dw + Turn(torque * dt + angImpulse);
+                w += angAccel * dt + Turn(torque * dt + angImpulse);
                 w *= Math.Max(0f, 1f - 0.05f * dt);
                 if (w.magnitude > 7f) w = w.normalized * 7f;
             }
-            accel = dv = torque = angImpulse = angAccel = dw = Vector3.zero;
+            accel = dv = torque = angImpulse = angAccel = Vector3.zero;
             Transform t = transform;
             if (movePos.HasValue)
             {
