@@ -187,26 +187,29 @@ public class CarTests
     [Fact]
     public void SmashedCarRevivesForOneTwoThreeKeysElseTheGameEnds()
     {
+        System.Environment.SetEnvironmentVariable("DEBUG_MODE", "1");
         Play.Level(Level.ScenarioType.Test);
+        System.Environment.SetEnvironmentVariable("DEBUG_MODE", null);
         Host.Run(2);
         GameSettings.health = 4;
         int[] needed = { 1, 2, 3 };
-        int[] left = { 3, 1, -1 };
+        int[] left = { 3, 1, 1 };
         for (int i = 0; i < 3; i++)
         {
-            P.damage = 1f;
-            Host.Step();
+            Host.Touch("KILL");
             Assert.True(P.killed);
             Assert.Equal(needed[i], Keys.Needed());
-            Assert.Equal(left[i], Keys.Use());
+            Host.Touch("SAVE ME");
+            Assert.Equal(left[i], GameSettings.health);
+            Assert.Equal(i == 2, P.killed);
         }
-        Assert.True(P.killed);
         Assert.True(Gui.saveMe.activeSelf);
         P.number_of_saveMeUsed = 0;
         Assert.Equal(3, Keys.Needed());
 
+        // The game ends; in debug mode the rate prompt follows every game.
         int cash = GameSettings.Cash;
-        Assert.True(Play.Until(() => Application.loadedLevelName == "MainMenu", 8));
+        Assert.True(Play.Until(() => Gui.rateMe.activeSelf, 8));
         Assert.True(GameSettings.CashErnedForNewScore > 0f);
         Assert.Equal(cash + (int)GameSettings.CashErnedForNewScore, GameSettings.Cash);
         Assert.Equal(GameSettings.Cash, PlayerPrefs.GetInt("Cash"));
@@ -220,7 +223,7 @@ public class CarTests
         Host.Run(1);
         P.damage = 1f;
         Host.Step();
-        Keys.Use();
+        Host.Touch("SAVE ME");
         Host.Run(1);
         Assert.True(P.Speed > 10f);
         Assert.False(Gui.saveMe.activeSelf);

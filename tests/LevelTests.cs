@@ -69,6 +69,8 @@ public class LevelTests
         }, 30));
         Assert.InRange(farthest, 0f, 30f);
         Assert.True(MobManager.instance._isGenerationFinish);
+        // Weaving away on nitro, it runs into a drum of its road and discharges it.
+        Assert.True(Drive(() => Object.FindObjectsOfType<ExplosionController>().Any(e => Math.Abs(e.transform.position.z - thief.transform.position.z) < 10f), 5));
         Assert.True(Play.Until(() => GameSettings.summary, 5));
     }
 

@@ -42,17 +42,22 @@ public class MenuTests
     }
 
     [Fact]
-    public void MenusOpenQuickSwitchAndBack()
+    public void MenuButtonsOpenTheirMenusQuickSwitchAndBack()
     {
         Play.Menu();
         M.NeedMoreCash("car");
         Assert.Same(M.NeedMoreCashCamera, Cams.CurrentMenuCamera);
         Assert.True(Sent("need_more_cash.enter {action=car}"));
-        M.MysteryBox();
+        Host.Touch("BACK");
+        Assert.True(Host.Touch("MYSTERY BOX"));
         M.BoosterPacks();
         Host.Touch("BACK");
         Assert.Same(M.MysteryBoxCamera, Cams.CurrentMenuCamera);
         Assert.True(Sent("ui.booster_packs.exit") && Sent("ui.mystery_box.enter"));
+        Host.Touch("BACK");
+        Assert.True(Host.Touch("BOOSTER PACKS"));
+        Assert.Same(M.BoosterPacksCamera, Cams.CurrentMenuCamera);
+        Assert.True(MorePacks.MoreBoosterPacksOn && Sent("store.booster_packs.enter"));
         M.QuickChangeMenuCamera(M.Stores.id);
         Assert.Equal(M.Stores.transform.position, Cams.transform.position);
         M.LoadDefaultMenu();
@@ -173,13 +178,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void StoreOpensScrollsAndSendsItsExitOnBack()
+    public void StoreButtonsOpenOnePanelThatScrollsAndSendsItsExitOnBack()
     {
         Play.Menu();
-        MorePacks.ShowMoreGold(null);
+        GameObject[] panels = { MorePacks.instance.MoreGold, MorePacks.instance.MoreHealth, MorePacks.instance.MoreSmartestDeals };
+        System.Func<GameObject[]> shown = () => panels.Where(p => p.activeInHierarchy).ToArray();
+        Assert.True(Host.Touch("GOLD STORE"));
         Assert.Same(M.Stores, Cams.CurrentMenuCamera);
-        Assert.True(MorePacks.ShopGoldOn && MorePacks.instance.MoreGold.activeInHierarchy);
-        Assert.False(MorePacks.instance.MoreHealth.activeSelf);
+        Assert.True(MorePacks.ShopGoldOn);
+        Assert.Equal(new[] { panels[0] }, shown());
         Assert.True(Sent("store.gold_store.enter"));
         GameObject first = MorePacks.instance.goldList.entries[0];
         Host.Touch("DOWN");
@@ -190,22 +197,33 @@ public class MenuTests
         Assert.False(MorePacks.ShopGoldOn);
         Assert.True(Sent("store.gold_store.exit"));
         Assert.Same(M.MainMenu, Cams.CurrentMenuCamera);
+        // Back to the stores from another menu, only the panel opened last shows.
+        Host.Touch("HEALTH STORE");
+        M.NeedMoreCash("x");
+        Host.Touch("BACK");
+        Assert.Same(M.Stores, Cams.CurrentMenuCamera);
+        Assert.Equal(new[] { panels[1] }, shown());
+        Host.Touch("BACK");
+        Host.Touch("SMARTEST DEALS");
+        Assert.Equal(new[] { panels[2] }, shown());
     }
 
     [Fact]
-    public void RatingSendsToStoreOrFeedbackAndHideGoesToTheMenu()
+    public void StarsGivenSendToStoreOrFeedbackAndHideGoesToTheMenu()
     {
         Play.Level(Level.ScenarioType.Normal);
         DebugManager.instance.debug_mode = true;
         Gui.ShowRateMe();
         Assert.True(Gui.rateMe.activeSelf);
         submitRatings rate = Play.Get<submitRatings>("RATE");
-        rate.starsGiven = 5;
-        Host.Touch("RATE");
+        Assert.Same(rate, submitRatings.Instance);
+        Host.Touch("Star5");
+        Assert.Contains("Application.OpenURL https://play.google.com/store/apps/details", Play.Log(() => Host.Touch("RATE")));
         Assert.True(Sent("SubmittedFeedBack"));
         Assert.Equal(1, PlayerPrefs.GetInt("isRatedGame"));
-        rate.starsGiven = 3;
-        Host.Touch("RATE");
+        Host.Touch("Star2");
+        Assert.Equal(new[] { true, true, false, false, false }, rate.starsTextures.Select(s => s.renderer.material.mainTexture == rate.yellowStarTexture));
+        Assert.Contains("/feedback/", Play.Log(() => Host.Touch("RATE")));
         Assert.True(Sent("ui.gameplay.Rated3StarsOrLess"));
         Host.Touch("NO THANKS");
         Host.Step();
@@ -268,10 +286,9 @@ public class MenuTests
     {
         Play.Menu();
         Assert.Null(GameObject.Find("PLATE DEBUG"));
-        Play.Fresh();
-        Host.Start();
-        DebugManager.instance.debug_mode = true;
-        Host.Step();
+        System.Environment.SetEnvironmentVariable("DEBUG_MODE", "1");
+        Play.Menu();
+        System.Environment.SetEnvironmentVariable("DEBUG_MODE", null);
         bool[] before = LicensePlatesManager.ListOfLicensePlates.Select(p => p.acces).ToArray();
         Host.Touch("PLATE DEBUG");
         LicensePlateEntity flipped = LicensePlatesManager.ListOfLicensePlates.Single(p => p.acces != before[LicensePlatesManager.ListOfLicensePlates.IndexOf(p)]);
@@ -311,20 +328,40 @@ public class MenuTests
     }
 
     [Fact]
-    public void PauseContinueAndExit()
+    public void PauseStopsTheCarContinueDrivesOnAndLeavingKeepsWhatPlayChanged()
     {
         Play.Level(Level.ScenarioType.Normal);
+        Host.Run(3f);
+        PlayerManager.instance.damage = 0.5f;
+        Host.Touch("HP");
+        int packs = GameSettings.health;
+        Transform car = PlayerManager.instance.player.transform;
         Host.Touch("PAUSE");
         Assert.True(Gui.pauseMenu.activeSelf && Gui.OnHideHudObject.activeSelf);
         Assert.False(Gui.hud.activeSelf);
         Assert.Equal("Exit", Play.Get<TextMesh>("EXIT").text);
+        float z = car.position.z;
+        Host.Run(5f);
+        Assert.Equal(z, car.position.z);
         Host.Touch("CONTINUE");
         Assert.False(Gui.pauseMenu.activeSelf || Gui.OnHideHudObject.activeSelf);
         Assert.True(Gui.hud.activeSelf);
+        Host.Run(1f);
+        Assert.True(car.position.z > z + 10f);
         Host.Touch("PAUSE");
         Host.Touch("EXIT");
         Host.Step();
         Assert.True(LevelsManager.IsInMainMenu);
+        Restart();
+        Assert.Equal(packs, GameSettings.health);
+        // Quitting in a level keeps them too.
+        ToLevel();
+        PlayerManager.instance.damage = 0.5f;
+        Host.Touch("HP");
+        Application.Quit();
+        Host.Step();
+        Restart();
+        Assert.Equal(packs - 1, GameSettings.health);
     }
 
     [Fact]

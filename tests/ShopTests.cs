@@ -157,11 +157,14 @@ public class ShopTests
     }
 
     [Fact]
-    public void AdServicesStartAndTheSmashReachesChartboost()
+    public void AdServicesStartAnswerResumeAndTheSmashReachesChartboost()
     {
         string log = Play.Log(AfterAGame);
-        foreach (string call in new[] { "Chartboost.init", "Chartboost.cacheInterstitial(Default)", "Chartboost.cacheMoreApps()", "Upsight.init", "Upsight.requestAppOpen()", "Advertisement.Initialize" })
+        foreach (string call in new[] { "Chartboost.init", "Chartboost.cacheInterstitial(Default)", "Chartboost.cacheMoreApps()", "Upsight.init", "Upsight.requestAppOpen()", "Advertisement.Initialize",
+            "Chartboost: didFailToCacheInterstitialEvent: Default", "Chartboost: didFailToCacheMoreAppsEvent" })
             Assert.Contains(call, log);
+        Assert.DoesNotContain("Upsight.requestAppOpen()", Play.Log(() => Host.Pause(true)));
+        Assert.Contains("Upsight.requestAppOpen()", Play.Log(() => Host.Pause(false)));
         Play.Level(Level.ScenarioType.Normal);
         Assert.Contains("Chartboost.showInterstitial(Default)", Play.Log(GuiManager.instance.EndGameMenu));
     }
