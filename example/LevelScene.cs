@@ -123,7 +123,7 @@ public static class LevelScene
         WorldManager world = Make.Add<WorldManager>("WorldManager");
         world.normalParts = new[] { Part("Road", ChestType.drum, 0f) };
         world.droppingParts = new[] { Part("RoadDropping", ChestType.drum, 0f, 0) };
-        world.bossParts = new[] { Part("RoadOpen", ChestType.drum, 0f, 1) };
+        world.bossParts = new[] { Part("RoadOpen", ChestType.drum, 0f, 3) };
         world.craneParts = new[] { Part("RoadCranes", ChestType.damage_crane, 6f, 1, 2) };
     }
 

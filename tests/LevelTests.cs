@@ -62,15 +62,17 @@ public class LevelTests
         Assert.Equal(0f, MobManager.instance.PursuitTimer);
         ThiefTruckMovement thief = Object.FindObjectOfType<ThiefTruckMovement>();
         float farthest = 0f;
+        bool discharged = false;
         Assert.True(Drive(() =>
         {
             farthest = Math.Max(farthest, Math.Abs(thief.transform.position.z - CarZ));
+            discharged |= Object.FindObjectsOfType<ExplosionController>().Any(e => Math.Abs(e.transform.position.z - thief.transform.position.z) < 5f);
             return thief.nitroObject.activeSelf;
         }, 30));
         Assert.InRange(farthest, 0f, 30f);
         Assert.True(MobManager.instance._isGenerationFinish);
-        // Weaving away on nitro, it runs into a drum of its road and discharges it.
-        Assert.True(Drive(() => Object.FindObjectsOfType<ExplosionController>().Any(e => Math.Abs(e.transform.position.z - thief.transform.position.z) < 10f), 5));
+        // Weaving once level with the car, it runs into a drum of its road and discharges it.
+        Assert.True(discharged);
         Assert.True(Play.Until(() => GameSettings.summary, 5));
     }
 

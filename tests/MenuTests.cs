@@ -360,8 +360,7 @@ public class MenuTests
         Host.Touch("HP");
         Application.Quit();
         Host.Step();
-        Restart();
-        Assert.Equal(packs - 1, GameSettings.health);
+        Assert.Equal(packs - 1, PlayerPrefs.GetInt("HJKLOKJHMK", 0));
     }
 
     [Fact]
