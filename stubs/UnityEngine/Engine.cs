@@ -26,7 +26,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (GameObject g in objects.ToArray()) if (g.transform.parentT == null) DestroyNow(g);
+            DestroyRoots(true);
             objects.Clear();
             Coroutines.all.Clear();
             doomed.Clear();
@@ -87,6 +87,12 @@ namespace UnityEngine
         internal static void SendToObject(GameObject g, string name, object arg = null)
         {
             foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>()) if (b.awoken) Send(b, name, arg);
+        }
+
+        // A message to every awoken behaviour of the active objects.
+        internal static void Broadcast(string name, object arg)
+        {
+            foreach (MonoBehaviour b in AllBehaviours()) if (b.awoken && Live(b)) Send(b, name, arg);
         }
 
         internal static List<MonoBehaviour> AllBehaviours()
@@ -204,6 +210,12 @@ namespace UnityEngine
                 objects.Remove(d);
             }
             if (g != null && g.transform.parentT != null) g.transform.parentT.children.Remove(g.transform);
+        }
+
+        // The root objects with their children; all, or all but those kept across scenes.
+        private static void DestroyRoots(bool all)
+        {
+            foreach (GameObject g in objects.ToArray()) if (!g.destroyed && g.transform.parentT == null && (all || !g.keep)) DestroyNow(g);
         }
 
         // ---- Instantiate: a deep copy whose references into the copied hierarchy lead to the copies ----
@@ -351,7 +363,7 @@ namespace UnityEngine
             else if (loading != null && loading.allowSceneActivation) pendingLevel = loading.level;
             if (pendingLevel >= 0) LoadScene(pendingLevel, true);
             // Quitting tears the scene down at the end of the frame.
-            if (quit) foreach (GameObject g in objects.ToArray()) if (!g.destroyed && g.transform.parentT == null) DestroyNow(g);
+            if (quit) DestroyRoots(true);
         }
 
         // ---- scenes ----
@@ -372,7 +384,7 @@ namespace UnityEngine
                 Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
-            foreach (GameObject g in objects.ToArray()) if (!g.destroyed && g.transform.parentT == null && !g.keep) DestroyNow(g);
+            DestroyRoots(false);
             if (loading != null)
             {
                 loading.progress = 1f;
@@ -392,7 +404,7 @@ namespace UnityEngine
             }
             foreach (GameObject g in objects.ToArray())
                 if (!before.Contains(g) && g.activeInHierarchy) foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>()) if (Live(b)) Wake(b);
-            if (notify) foreach (MonoBehaviour b in AllBehaviours()) if (b.awoken && Live(b)) Send(b, "OnLevelWasLoaded", index);
+            if (notify) Broadcast("OnLevelWasLoaded", index);
         }
     }
 }

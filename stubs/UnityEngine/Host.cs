@@ -52,10 +52,7 @@ namespace UnityEngine
         public static void Key(KeyCode key) { Input.Press(key); }
 
         // The app going to the background (true) and coming back (false): OnApplicationPause to the scene's behaviours.
-        public static void Pause(bool paused)
-        {
-            foreach (MonoBehaviour b in Engine.AllBehaviours()) if (b.awoken && Engine.Live(b)) Engine.Send(b, "OnApplicationPause", paused);
-        }
+        public static void Pause(bool paused) { Engine.Broadcast("OnApplicationPause", paused); }
 
         // One line an active object: its path, world position and any TextMesh text.
         public static string Screen()
