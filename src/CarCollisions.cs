@@ -112,9 +112,9 @@ public class CarCollisions : MonoBehaviour
                 if (Time.time > _lastSideCollision + _minTime &&
                     Time.time > _lastFrontCollision + _minTime)
                 {
-                    // Same lane formula as CarMovement.XToTrack. The cast truncates toward zero,
-                    // so x between -6.25 and -3.75 also maps to lane 0.
-                    int assumedTruckTrack = (int) ((c.gameObject.transform.position.x + 3.75f)/2.5f);
+                    // Same lane formula as CarMovement.XToTrack: the nearest lane, so x between
+                    // -5 and -3.75 also maps to lane 0.
+                    int assumedTruckTrack = Mathf.RoundToInt((c.gameObject.transform.position.x + 3.75f)/2.5f);
                     if (transform.position.x > c.gameObject.transform.position.x)
                     {
                         PlayerManager.instance.carMovement.track = assumedTruckTrack + 1;

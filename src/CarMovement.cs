@@ -48,7 +48,7 @@ public class CarMovement : MonoBehaviour
             // pending rear update is dropped.
             StopCoroutine("ChangeTrack");
 
-            StartCoroutine(ChangeTrack(value));
+            StartCoroutine("ChangeTrack", value);
         }
     }
 
@@ -163,7 +163,8 @@ public class CarMovement : MonoBehaviour
             _turboCooldown = turboDuration;
             _turbo = turboStrength;
             // Field of view goes up by 3 steps here and down by 2 when the nitro runs out.
-            // EndTurbo takes away 1 step, so an interrupted turbo leaves one step behind.
+            // EndTurbo takes away 1 step. GameplayCameraManager.Update eases fov back to its start
+            // value, so no step stays behind.
             GameplayCameraManager.instance.fov += 3*GameplayCameraManager.instance.turboFovChange;
             GameplayCameraManager.instance.fovZOffsetModifed -= GameplayCameraManager.instance.fovZOffset;
             // Burns 0.1 nitro every 0.1 s until the tank is empty.
@@ -285,7 +286,7 @@ public class CarMovement : MonoBehaviour
 
     public static int XToTrack(float x)
     {
-        return (int)((x + 3.75f)/2.5f);
+        return Mathf.RoundToInt((x + 3.75f)/2.5f);
     }
 
     public static float TrackToX(int i)

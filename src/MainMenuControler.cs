@@ -76,7 +76,6 @@ public class MainMenuControler : MonoBehaviour
 	
 	public void QuickChangeMenuCamera(int _cameraIndex)
 	{
-		currentMenuIndex = _cameraIndex;
 		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera(_cameraIndex);
 		ChangeMenuCamera(_cameraIndex, false);
 	}
@@ -130,7 +129,6 @@ public class MainMenuControler : MonoBehaviour
 	
 	public void LoadNotificationCamera()
 	{
-		this.currentMenuIndex = this.CameraNotification.id;
 		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera(this.CameraNotification.id);
 		ChangeMenuCamera(this.CameraNotification.id, false);
 	}

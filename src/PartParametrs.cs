@@ -68,13 +68,13 @@ public class PartParametrs : MonoBehaviour
 	{
 		get 
 		{ 
-			// The first read with no id set takes the next number from the counter but returns -1;
-			// later reads return that number. An explicit set bypasses the counter.
+			// The first read with no id set takes the next number from the counter, and every read
+			// returns that number. An explicit set bypasses the counter.
 			if(!setUp)
 			{
 				_id = inicializedCount++;
 				setUp = true;
-				return -1;
+				return _id;
 			}
 
 			return _id;

@@ -22,7 +22,6 @@ public class WatchVideo : MenuButton
 	public override void OnTouch()
 	{
 		dataTime = System.DateTime.Now;
-		Advertisement.Show();
 		SingletonBehaviour<SWRVE_EventsManager>.instance.WatchVideo();
 		// The window is only replaced when one is assigned in the inspector; otherwise GuiManager
 		// keeps whatever previousWindow it already had.
@@ -34,13 +33,11 @@ public class WatchVideo : MenuButton
 			SingletonBehaviour<SWRVE_EventsManager>.instance.WatchVideoSpecifed("health");
 			SingletonBehaviour<AdColonyController>.instance.HealthPackAd();
 			Advertisement.Show();
-			Advertisement.Show();
 		}
 		if(type == WatchVideoButton.FUEL_UP)
 		{
 			SingletonBehaviour<SWRVE_EventsManager>.instance.WatchVideoSpecifed("fuel_up");
 			SingletonBehaviour<AdColonyController>.instance.FuelUpAd();
-			Advertisement.Show();
 			Advertisement.Show();
 		}
 		if(type == WatchVideoButton.CASH)
@@ -48,19 +45,16 @@ public class WatchVideo : MenuButton
 			SingletonBehaviour<SWRVE_EventsManager>.instance.WatchVideoSpecifed("cash");
 			SingletonBehaviour<AdColonyController>.instance.CashAd();
 			Advertisement.Show();
-			Advertisement.Show();
 		}
 		if(type == WatchVideoButton.NITRO)
 		{
 			SingletonBehaviour<SWRVE_EventsManager>.instance.WatchVideoSpecifed("nitro");
 			SingletonBehaviour<AdColonyController>.instance.NitroPackAd();
 			Advertisement.Show();
-			Advertisement.Show();
 		}
 		if(type == WatchVideoButton.SHIELD)
 		{
 			SingletonBehaviour<SWRVE_EventsManager>.instance.WatchVideoSpecifed("shield");
-			Advertisement.Show();
 			Advertisement.Show();
 		}
 		Debug.Log("WACZ");

@@ -12,8 +12,8 @@ public class submitRatings : MenuButtonSWRVE {
 
 	void Awake() {
 		Instance = this;
-		// Every Awake resets the rated flag to 0.
-		PlayerPrefs.SetInt ("isRatedGame", 0);
+		// Every Awake keeps the saved rated flag, 0 until the player rates.
+		PlayerPrefs.SetInt ("isRatedGame", PlayerPrefs.GetInt ("isRatedGame", 0));
 	}
 	public override void OnTouch() {
         

@@ -143,6 +143,7 @@ public class CarTests
         Play.Level(Level.ScenarioType.Test);
         Host.Run(1);
         GameObject truck = Place(Truck, 1, 4f);
+        truck.transform.position -= new Vector3(0.1f, 0f, 0f);
         Host.Touch("LEFT");
         Assert.True(Play.Until(() => P.damage > 0f, 1));
         Assert.Equal(0.1f, P.damage, 3);

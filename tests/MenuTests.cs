@@ -60,6 +60,8 @@ public class MenuTests
         Assert.True(MorePacks.MoreBoosterPacksOn && Sent("store.booster_packs.enter"));
         M.QuickChangeMenuCamera(M.Stores.id);
         Assert.Equal(M.Stores.transform.position, Cams.transform.position);
+        M.Back();
+        Assert.Same(M.BoosterPacksCamera, Cams.CurrentMenuCamera);
         M.LoadDefaultMenu();
         Assert.Same(M.MainMenu, Cams.CurrentMenuCamera);
     }
@@ -228,6 +230,9 @@ public class MenuTests
         Host.Touch("NO THANKS");
         Host.Step();
         Assert.True(LevelsManager.IsInMainMenu);
+        ToLevel();
+        Gui.ShowRateMe();
+        Assert.Equal(1, PlayerPrefs.GetInt("isRatedGame"));
     }
 
     [Fact]

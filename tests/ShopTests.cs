@@ -97,7 +97,8 @@ public class ShopTests
     {
         AfterAGame();
         int cash = GameSettings.Cash;
-        Assert.True(Host.Touch("WATCH VIDEO"));
+        string log = Play.Log(() => Assert.True(Host.Touch("WATCH VIDEO")));
+        Assert.Single(log.Split('\n'), line => line.StartsWith("Advertisement.Show"));
         Assert.Equal(cash + 100, GameSettings.Cash);
         Assert.Contains("event video.watch.cash", SwrveSDK.Sent);
         Assert.False(Notification.instance.CashRewardForVideo.activeSelf);

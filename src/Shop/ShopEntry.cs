@@ -88,7 +88,7 @@ namespace Shop {
 				public Promotion(int promotionDay, params int[] promotionIntervals)
 				{
 					this.promotionDay = promotionDay;
-					this.promotionIntervals = promotionIntervals;
+					this.promotionIntervals = promotionIntervals.Length > 0 ? promotionIntervals : this.promotionIntervals;
 				}
 			}
 			

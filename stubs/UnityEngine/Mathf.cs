@@ -46,6 +46,8 @@ namespace UnityEngine
 
         public static float Floor(float f) { return (float)Math.Floor(f); }
 
+        public static int RoundToInt(float f) { return (int)Math.Round(f); }
+
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {
             return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
