@@ -112,9 +112,8 @@ public class CarCollisions : MonoBehaviour
                 if (Time.time > _lastSideCollision + _minTime &&
                     Time.time > _lastFrontCollision + _minTime)
                 {
-                    // Same lane formula as CarMovement.XToTrack: the nearest lane, so x between
-                    // -5 and -3.75 also maps to lane 0.
-                    int assumedTruckTrack = Mathf.RoundToInt((c.gameObject.transform.position.x + 3.75f)/2.5f);
+                    // The nearest lane, so x between -5 and -3.75 also maps to lane 0.
+                    int assumedTruckTrack = CarMovement.XToTrack(c.gameObject.transform.position.x);
                     if (transform.position.x > c.gameObject.transform.position.x)
                     {
                         PlayerManager.instance.carMovement.track = assumedTruckTrack + 1;

@@ -74,7 +74,6 @@ public class PartParametrs : MonoBehaviour
 			{
 				_id = inicializedCount++;
 				setUp = true;
-				return _id;
 			}
 
 			return _id;
