@@ -171,17 +171,17 @@ public static class MenuScene
     /// A notification window, hidden until shown, with its title and the NEXT button that goes on
     /// to the next one.
     /// </summary>
-    static GameObject Note(string name, GameObject cam, string title)
+    static GameObject Note(string name, GameObject parent, string title)
     {
-        GameObject note = Make.Hidden(name, cam);
+        GameObject note = Make.Hidden(name, parent);
         Make.Text("Title", note, title);
         Make.Button<NextNotificationButton>("NEXT", note);
         return note;
     }
 
-    static GameObject RewardNote(string name, GameObject cam, string title, bool health)
+    static GameObject RewardNote(string name, GameObject parent, string title, bool health)
     {
-        GameObject note = Note(name, cam, title);
+        GameObject note = Note(name, parent, title);
         Reward reward = note.AddComponent<Reward>();
         reward.health = health;
         reward.amountText = Make.Text("Amount", note, "");

@@ -51,13 +51,13 @@ public class CameraFX : SingletonBehaviour<CameraFX>, IWakeUp
         // 0.605.
         float k = Mathf.Pow(PlayerManager.instance.damage, 2) / 2 + 0.105f;
 
-        float _turboFactor = PlayerManager.instance.carMovement.getTurboBonusMultiply() > 0f 
+        float turboFactor = PlayerManager.instance.carMovement.getTurboBonusMultiply() > 0f 
                                 ? 0.25f
                                 : 0f;
 
         // This eases toward 0.25 while a turbo bonus is active and back to 0 after it ends, at
         // rate 2 per second.
-        _lerpTurbo = Mathf.Lerp(_lerpTurbo, _turboFactor, Time.deltaTime * 2f);
+        _lerpTurbo = Mathf.Lerp(_lerpTurbo, turboFactor, Time.deltaTime * 2f);
 
         if (sunset)
         {

@@ -13,9 +13,9 @@ public class ChangePlatePosesionDebug : MenuButton {
 	public override void OnTouch ()
 	{
 		// The plate list must be non-empty.
-		LicensePlateEntity prl= LicensePlatesManager.ListOfLicensePlates[ Random.Range(0,LicensePlatesManager.ListOfLicensePlates.Count)];
+		LicensePlateEntity plate= LicensePlatesManager.ListOfLicensePlates[ Random.Range(0,LicensePlatesManager.ListOfLicensePlates.Count)];
 		
-		prl.SetPossesion(!prl.acces);
+		plate.SetPossesion(!plate.acces);
 	}
 
 	void Update () {

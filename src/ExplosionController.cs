@@ -4,7 +4,7 @@ using System.Collections;
 public class ExplosionController : MonoBehaviour
 {
     private Material _material;
-    private Material __material;
+    private Material _shockWaveMaterial;
 
     public GameObject ShockWave;
 
@@ -18,7 +18,7 @@ public class ExplosionController : MonoBehaviour
     void Awake()
     {
         _material = renderer.material;
-        __material = ShockWave.renderer.material;
+        _shockWaveMaterial = ShockWave.renderer.material;
     }
 
     void Update()
@@ -64,7 +64,7 @@ public class ExplosionController : MonoBehaviour
             transform.localScale = new Vector3(scale, scale, scale);
             ShockWave.transform.localScale = new Vector3(scale, 0.04f, scale);
             // Alpha starts at ExplosionTime/20, e.g. 0.1 for 2 s, and fades toward 0.
-            __material.SetColor("_TintColor", new Color(1.0f, 0.2f, 0.0f, timer / 20.0f));
+            _shockWaveMaterial.SetColor("_TintColor", new Color(1.0f, 0.2f, 0.0f, timer / 20.0f));
 
             _material.SetVector("_ChannelFactor", new Vector4(r, g, b, 0.0f));
 

@@ -109,7 +109,7 @@ public class GamemodeManager : MonoBehaviour
                 if (i == 1)
                 {
                     // Setting i to 2 and continuing ends the loop before the second Cranes(10). In
-                    // the first three games, each round therefore has one crane phase.
+                    // the first three games, each round therefore has one Cranes(10) phase, not two.
                     if (GameSettings.totalGames < 3)
                     {                       
                         i = 2;
@@ -135,7 +135,7 @@ public class GamemodeManager : MonoBehaviour
             }
 
                  
-            foreach (IEnumerator mode in scenario)
+            foreach (IEnumerator phase in scenario)
             {
                 // These flags are cleared before every phase so state set by the previous phase
                 // does not carry over.
@@ -144,8 +144,8 @@ public class GamemodeManager : MonoBehaviour
                 GenerateChests.generateOnlyGold = false;
                 // Stepping the nested iterator by hand and yielding its Current lets Unity apply
                 // each wait instruction that the phase returns.
-                while (mode.MoveNext())
-                    yield return mode.Current;
+                while (phase.MoveNext())
+                    yield return phase.Current;
             }
         }
     }
@@ -161,12 +161,12 @@ public class GamemodeManager : MonoBehaviour
             if (!hidePursuitJoker)
                 scenario.Add(ThiefTruck());
 
-            foreach (IEnumerator mode in scenario)
+            foreach (IEnumerator phase in scenario)
             {
                 ChestBehaviour.crane = false;
 				GenerateChests.generateOnlyGold = false;
-                while (mode.MoveNext())
-                    yield return mode.Current;
+                while (phase.MoveNext())
+                    yield return phase.Current;
             }
         }
     }
@@ -180,11 +180,11 @@ public class GamemodeManager : MonoBehaviour
         {
             scenario.Add(GoldrunEnumerator());
 
-            foreach (IEnumerator mode in scenario)
+            foreach (IEnumerator phase in scenario)
             {
                 ChestBehaviour.crane = false;
-                while (mode.MoveNext())
-                    yield return mode.Current;
+                while (phase.MoveNext())
+                    yield return phase.Current;
             }
         }
     }
@@ -197,12 +197,12 @@ public class GamemodeManager : MonoBehaviour
         {
             scenario.Add(PursuitEnumerator());
 
-            foreach (IEnumerator mode in scenario)
+            foreach (IEnumerator phase in scenario)
             {
                 ChestBehaviour.crane = false;
 				GenerateChests.generateOnlyGold = false;
-                while (mode.MoveNext())
-                    yield return mode.Current;
+                while (phase.MoveNext())
+                    yield return phase.Current;
             }
         }
     }
@@ -265,7 +265,7 @@ public class GamemodeManager : MonoBehaviour
 		MotherfuckingPlane ();
 		
 		// Blocks until bossActive is cleared outside this class, checked every frame.
-		while (bossActive == true) 
+		while (bossActive) 
 		{
 			yield return new WaitForEndOfFrame();
             if (!MobManager.instance.generationOn)
@@ -301,7 +301,7 @@ public class GamemodeManager : MonoBehaviour
 		SingletonBehaviour<CameraFX>.instance.superWindOn ();
 		MotherfuckingChopper ();
 		
-		while (bossActive == true) 
+		while (bossActive) 
 		{
 			yield return new WaitForEndOfFrame();
             if (!MobManager.instance.generationOn)
@@ -378,7 +378,7 @@ public class GamemodeManager : MonoBehaviour
             yield return new WaitForSeconds(.5f);
         SingletonBehaviour<CameraFX>.instance.superWindOn();
         bossActive = true;
-		while (bossActive == true) 
+		while (bossActive) 
 		{
 			yield return new WaitForEndOfFrame();
             if (!MobManager.instance.generationOn)
@@ -406,7 +406,7 @@ public class GamemodeManager : MonoBehaviour
             SingletonBehaviour<CameraFX>.instance.superWindOn ();
 			MotherfuckingChopper ();
 
-			while (bossActive == true) 
+			while (bossActive) 
 			{
 				yield return new WaitForEndOfFrame();
                 if (!MobManager.instance.generationOn)

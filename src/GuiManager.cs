@@ -56,9 +56,9 @@ public class GuiManager : SingletonBehaviour<GuiManager>
     void Awake()
     {
         // Only GameObject fields tagged "window" become managed windows.
-        var a = Stuff.ReflectionUtilities.CollectAllFields<GameObject, GuiManager>(this);
-        foreach (var p in a)
-            if (p) if (p.tag == "window") AllWindows.Add(p);
+        var fieldValues = Stuff.ReflectionUtilities.CollectAllFields<GameObject, GuiManager>(this);
+        foreach (var obj in fieldValues)
+            if (obj) if (obj.tag == "window") AllWindows.Add(obj);
 
         // GasFill is a FillTankMenu field, not a GameObject, so the collection above cannot find
         // it.
@@ -127,16 +127,16 @@ public class GuiManager : SingletonBehaviour<GuiManager>
         if (_previousWindow) previousWindow = _previousWindow;
         else
             previousWindow = exclude;
-        foreach (var p in AllWindows)
+        foreach (var window in AllWindows)
         {
             // A null exclude hides every window.
-            if (exclude && p == exclude)
+            if (exclude && window == exclude)
             {                
                 exclude.SetActive(true);
             }
             else
             {               
-                p.SetActive(false);
+                window.SetActive(false);
             }
         }
         OnHideHudObject.SetActive(hudBehavior == HudBehavior.HIDE_HUD);

@@ -51,12 +51,12 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
         }
     }
 
-    public MenuCamera this[int parm]
+    public MenuCamera this[int index]
     {
 
         get
         {
-            return cameras[parm];
+            return cameras[index];
         }
 
     }
@@ -99,7 +99,7 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
 
         currentOffset = Vector3.Slerp(currentOffset, currentActiveOffset + floatingOffsetWorldLocal * floatingLerp, 5 * Time.deltaTime);
 
-        RealCamera.fieldOfView = Mathf.Lerp (RealCamera.fieldOfView ,((MenuCamera)this.CurrentMenuCamera).GetComponent<Camera>().fieldOfView, 5f * Time.deltaTime);
+        RealCamera.fieldOfView = Mathf.Lerp (RealCamera.fieldOfView ,this.CurrentMenuCamera.GetComponent<Camera>().fieldOfView, 5f * Time.deltaTime);
 
         transform.position = currentOffset;
         transform.rotation = Quaternion.Lerp(transform.rotation, currentActiveRotation, 3 * Time.deltaTime);
@@ -156,7 +156,7 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
         {
             // In edit mode the list is refilled from the scene every frame, so order follows
             // FindObjectsOfType.
-            MenuCamera[] cameras = UnityEngine.Object.FindObjectsOfType<MenuCamera>() as MenuCamera[];
+            MenuCamera[] cameras = UnityEngine.Object.FindObjectsOfType<MenuCamera>();
             this.cameras.Clear();
             foreach (MenuCamera mc in cameras)
             {

@@ -89,9 +89,9 @@ public class PartParametrs : MonoBehaviour
 	
 	public void SetUp()
 	{
-			foreach (PartLevel_ObstacleGeneration t in obstaclesGenerationNodes)
+			foreach (PartLevel_ObstacleGeneration node in obstaclesGenerationNodes)
 			{
-					t.SetUp();
+					node.SetUp();
 			}
 	}
 

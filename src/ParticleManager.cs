@@ -29,12 +29,12 @@ public class ParticleManager : MonoBehaviour
 
     private IEnumerator SparkleCoroutine(Vector3 position, Vector3 normal)
     {
-        GameObject o = Instantiate(crashSparks, position, Quaternion.LookRotation(normal)) as GameObject;
+        GameObject sparks = Instantiate(crashSparks, position, Quaternion.LookRotation(normal)) as GameObject;
         // Parented to the player so the sparks travel with the car.
-        o.transform.parent = PlayerManager.instance.player.transform;	
+        sparks.transform.parent = PlayerManager.instance.player.transform;	
         // Each spark object is destroyed after one second.
         yield return new WaitForSeconds(1.0f);
-        Destroy(o);
+        Destroy(sparks);
     }
 
     // Use this for initialization

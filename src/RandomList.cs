@@ -8,10 +8,10 @@ public class RandomList : MonoBehaviour {
 		
 		int count = transform.childCount;
 		int randomNum = Random.Range(0,count);
-		for (int forr = 0; forr < count; forr++){
-			if(forr == randomNum) transform.GetChild(forr).localPosition = Vector3.zero; else 
-			if(transform.GetChild(forr).gameObject.activeSelf)
-				transform.GetChild(forr).gameObject.SetActive(false);
+		for (int i = 0; i < count; i++){
+			if(i == randomNum) transform.GetChild(i).localPosition = Vector3.zero; else 
+			if(transform.GetChild(i).gameObject.activeSelf)
+				transform.GetChild(i).gameObject.SetActive(false);
 		}
 	}
 	

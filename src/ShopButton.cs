@@ -20,7 +20,7 @@ public class ShopButton : MenuButton
     {
         ShopController shop = SingletonBehaviour<ShopController>.instance;
         shop.shopButtons.Add(this);
-        GoogleSkuInfo skuInfo = shop.skusArray.Find(i => i.productId == shopItem.remoteName);
+        GoogleSkuInfo skuInfo = shop.skusArray.Find(sku => sku.productId == shopItem.remoteName);
         if (skuInfo != null)
             ChangePrice(skuInfo.price);
     }

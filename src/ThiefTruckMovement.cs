@@ -29,7 +29,7 @@ public class ThiefTruckMovement : MonoBehaviour
 		public float speedMultipler = 1.0f;
 
 			/// <summary>
-			/// The player's movement
+			/// This truck's forward speed relative to the player's.
 			/// </summary>
 		public float SpeedRatio
 		{
@@ -48,7 +48,7 @@ public class ThiefTruckMovement : MonoBehaviour
 		}
 
 		/// <summary>
-		/// The m_velocity.
+		/// The forward speed, scaled by speedMultipler.
 		/// </summary>
 		float _velocity = 50f;
 		public float velocity
@@ -68,7 +68,7 @@ public class ThiefTruckMovement : MonoBehaviour
 		/// <summary>
 		/// Whether a track change is allowed.
 		/// </summary>
-		bool changeDelay = true;
+		bool canChangeTrack = true;
 		public bool freezeVelocity;
 		bool followNitro = false;
 
@@ -129,9 +129,9 @@ public class ThiefTruckMovement : MonoBehaviour
 		{
 				// Only one track change per 0.5 seconds, so a dodge triggered again every physics
 				// step by OnTriggerStay cannot skip across several tracks at once.
-				if(changeDelay)
+				if(canChangeTrack)
 				{
-					changeDelay = false;
+					canChangeTrack = false;
 					StartCoroutine(DelayChangeTrack(direction));
 				}
 		}
@@ -142,7 +142,7 @@ public class ThiefTruckMovement : MonoBehaviour
 			// tracks 0 to 3.
 			currentTrack = Mathf.Clamp(currentTrack + (int)Mathf.Sign(dir), 0 , 3);
 			yield return new WaitForSeconds(0.5f);						
-			changeDelay = true;
+			canChangeTrack = true;
 		}
 
 		public void SpeedUp(float val = 0.1f)
@@ -378,9 +378,9 @@ public class ThiefTruckMovement : MonoBehaviour
 		{
 				if (col.gameObject.layer == LayerMask.NameToLayer("PowerUp"))
 				{
-						ChestBehaviour tak = col.gameObject.GetComponent<ChestBehaviour>();
+						ChestBehaviour chest = col.gameObject.GetComponent<ChestBehaviour>();
 						// Assumes every PowerUp-layer collider carries a ChestBehaviour.
-						tak.DischargeChest();						
+						chest.DischargeChest();						
 				}
 		}
 }
