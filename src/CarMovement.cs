@@ -264,9 +264,9 @@ public class CarMovement : MonoBehaviour
 
         // Lateral anchor speeds come from the position change since the last physics step and are
         // used for damping.
-        float anchor1XVelocity = ((float)position1.x - _prevAnchor1Pos.x)/Time.fixedDeltaTime;
+        float anchor1XVelocity = (position1.x - _prevAnchor1Pos.x)/Time.fixedDeltaTime;
         _prevAnchor1Pos = position1;
-        float anchor2XVelocity = ((float)position2.x - _prevAnchor2Pos.x)/Time.fixedDeltaTime;
+        float anchor2XVelocity = (position2.x - _prevAnchor2Pos.x)/Time.fixedDeltaTime;
         _prevAnchor2Pos = position2;
 
         // Lane centre x = -3.75 + 2.5*track, so lanes 0 to 3 sit at -3.75, -1.25, 1.25 and 3.75.

@@ -31,7 +31,7 @@ public class ChestsContainer
     {
         get
         {
-            return (chestsDischarged.Count > 0)? true : false;
+            return chestsDischarged.Count > 0;
         }
         
     }

@@ -147,7 +147,7 @@ public class GameplayCameraManager : MonoBehaviour, IWakeUp
     {
         // The random direction has length 1 before z is dropped, so the 2D kick is at most
         // strength.
-        Vector2 shake = (Vector2)(Random.insideUnitSphere.normalized * strength);
+        Vector2 shake = Random.insideUnitSphere.normalized * strength;
 
         for(int i = 0; i < times; i++)
         {

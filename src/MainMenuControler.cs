@@ -33,7 +33,7 @@ public class MainMenuControler : MonoBehaviour
 		SingletonBehaviour<SWRVE_EventsManager>.instance.UiEvent(SingletonBehaviour<MainMenuCameraManager>.instance.CurrentMenuCamera.SWRVE_EventName + ".exit");
 		// Exit is sent for the old camera before Set_Current_MenuCamera_Id changes
 		// CurrentMenuCamera; back == true skips pushing onto the history.
-		if(back==false)
+		if(!back)
 		{
 			SetBack(_cameraIndex);
 		}
@@ -89,8 +89,8 @@ public class MainMenuControler : MonoBehaviour
 		}
 		
 		
-		// Pops one step: with history A,B,C and current D, Back leaves C current and history
-		// A,B,0. The vacated oldest slot is filled with 0, so repeated Back calls end on menu 0.
+		// Pops one step: with history A,B,C (oldest first) and current D, Back leaves C current and
+		// history 0,A,B. The vacated oldest slot is filled with 0, so repeated Back calls end on menu 0.
 		currentMenuIndex = backMenuIndex; 
 		backMenuIndex= backBackMenuIndex; 
 		backBackMenuIndex = backBackBackMenuIndex; 
@@ -358,7 +358,6 @@ public class MainMenuControler : MonoBehaviour
 				{			
 					HpReward(1);
 	  				CashReward(250);
-					eventHpPackage.Consume();
 					eventHpPackage.Consume();
 					dailyReward.Consume();
 				}

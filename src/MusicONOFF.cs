@@ -9,7 +9,7 @@ public class MusicONOFF : MonoBehaviour {
 	void Awake()
 	{
 		// Music defaults to on when nothing is saved.
-		music = PlayerPrefs.GetInt("music", 1) == 1 ? true : false;
+		music = PlayerPrefs.GetInt("music", 1) == 1;
 	}
 
 	void Init()
