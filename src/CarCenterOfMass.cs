@@ -14,7 +14,7 @@ public class CarCenterOfMass : MonoBehaviour
 			foreach (Transform point in points)
 			{
 					// Dividing each point by the count gives the average, so an empty array leaves
-					// the centre at this object's origin.
+					// the centre at the world origin.
 					centerPos += point.position / points.Length;
 			}
 

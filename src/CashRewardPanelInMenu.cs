@@ -17,7 +17,7 @@ public class CashRewardPanelInMenu : MonoBehaviour {
     {
         // Only event id 11 switches to the failure view, and only id 10 triggers the success
         // button.
-        if(id == 11){
+        if(id == AdColonyController.RewardFailed){
             this.toshow.gameObject.SetActive(false);
             onFaiulure.SetActive(true);
         }
@@ -25,7 +25,7 @@ public class CashRewardPanelInMenu : MonoBehaviour {
 
     void OnSucces(int id)
     {
-        if (id == 10)
+        if (id == AdColonyController.RewardSucceeded)
         {
             succes.OnTouch();
         }

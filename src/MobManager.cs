@@ -198,7 +198,8 @@ public class MobManager : SingletonBehaviour<MobManager>
     }
 
     /// <summary>
-    /// The thief truck starts behind the player, beside the car's lane, and overtakes to pace it.
+    /// The thief truck starts behind the player in lane 2 (lane 1 when the car is in lane 2), and
+    /// overtakes to pace it.
     /// </summary>
     private void Thief(float playerZ)
     {

@@ -23,7 +23,7 @@ public class submitRatings : MenuButtonSWRVE {
 
 	 if(isHideBtn){
         
-		// Returning here skips base.OnTouch, so the hide button sets no named event.
+		// Returning here skips base.OnTouch, so the hide button sends no named event.
 		Application.LoadLevel (LevelsManager.MainMenuName);
 		return;
 	 } else {

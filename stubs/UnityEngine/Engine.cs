@@ -44,7 +44,7 @@ namespace UnityEngine
             touched = null;
             nextFrame.Clear();
             Input.Clear();
-            Random.Seed(12345);
+            Random.Seed(Random.DefaultSeed);
             PlayerPrefs.Load();
         }
 
